@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+namespace Phalanx {
+  public class CBLServer {
+    public bool Active = false;
+    public string Server = "";
+    public int Timeout = 250;
+    public long Score = 0xFFFFFFFF;
+  }
+}

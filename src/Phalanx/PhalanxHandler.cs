@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+class PhalanxHandler
+{
+    internal static Dictionary<string, int> Lookup;
+}
