@@ -1946,6 +1946,13 @@ namespace Phalanx
       public static int OK = 4;
     }
 
+    public static class LogFileType
+    {
+      public static int Server = 0;
+      public static int Client = 1;
+      public static int Message = 2;
+    }
+
     public static void AddToComboList(ComboBox cbCombo, string sString, int iMaxItems)
     {
       if (String.IsNullOrEmpty(sString)) {

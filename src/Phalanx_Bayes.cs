@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace Phalanx {
   internal class CBayesCheck {
+    public const int SPAMMARK_SPAM = 1;
+    public const int SPAMMARK_HAM = -1;
     private MsgParser privParser = null;
     private string privRawMessage = "";
     private string privUndoOvrLine = "";

@@ -4,11 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 using Microsoft.Win32;
-using PhalanxFilter;
-using PhalanxFilter.Nodes;
-using PhalanxHelper;
-using PhalanxHelper.Nodes;
-using PhalanxSpamFilter;
 
 namespace Phalanx
 {

@@ -6,7 +6,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using SIS;
 
 namespace Phalanx
 {

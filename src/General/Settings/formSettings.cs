@@ -6,9 +6,8 @@ using PhalanxAPI;
 
 namespace Phalanx
 {
-	public class formSettings : System.Windows.Forms.Form
+	public partial class formSettings : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.ListView lvPlugins;
 
 		private void RefreshPluginsList (string sSelectFileName)
 		{
@@ -24,8 +23,8 @@ namespace Phalanx
 					lvi.SubItems.Add (Lang.GetStr ("Settings.lvPlugins.InvalidVersion","???"));
 					lvi.SubItems.Add (Lang.GetStr ("Settings.lvPlugins.InvalidState","Unbekannt"));
 				} else {
-					lvi.Text = plug.Instance.GetPluginDataString (IPhxPlugin.PluginDataNumbers.Name);
-					lvi.SubItems.Add (plug.Instance.GetPluginDataString (IPhxPlugin.PluginDataNumbers.Version));
+					lvi.Text = plug.Instance.GetPluginDataString (PluginUtils.PlugInfo.Name);
+					lvi.SubItems.Add (plug.Instance.GetPluginDataString (PluginUtils.PlugInfo.Version));
 					switch (plug.State) {
 						case 0: //  Ok
 							lvi.SubItems.Add (Lang.GetStr ("Settings.lvPlugins.State.OK","Ok"));

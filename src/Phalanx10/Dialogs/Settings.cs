@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Threading;
 
-using CBLServer = Phalanx.CDnsBlackList.CBLServer;
 
 namespace Phalanx
 {

@@ -125,15 +125,15 @@ namespace Phalanx
                 return;
             }
 
-            pmnuPluginsConfig.Enabled = pRec.Instance.GetPluginDataBool(PluginUtils.ConfigCaps.HasConfig);
+            pmnuPluginsConfig.Enabled = pRec.Instance.GetPluginDataBool(PluginUtils.Plugin.ConfigAvail);
             tbPluginsConfig.Enabled = pmnuPluginsConfig.Enabled;
 
             // anzeigen
-            lblPluginNameText.Text = pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Name) + " " + pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Version);
-            lblPluginAuthorText.Text = pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Author);
-            llPluginEMail.Text = pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Email);
-            llPluginURL.Text = pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.URL);
-            lblPluginDescText.Text = pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Description);
+            lblPluginNameText.Text = pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Name) + " " + pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Version);
+            lblPluginAuthorText.Text = pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Author);
+            llPluginEMail.Text = pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.EMail);
+            llPluginURL.Text = pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Website);
+            lblPluginDescText.Text = pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Description);
         }
 
         private void llPluginURL_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -474,8 +474,8 @@ namespace Phalanx
                 if (pRec.Instance != null)
                 {
                     it = new ListViewItem();
-                    it.Tag = "PLG_" + pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.FileName).ToUpper();
-                    it.Text = Lang.GetStr("Settings.lvFilter.Plugin", "Plugin: {0}", pRec.Instance.GetPluginDataString(PluginUtils.InfoKeys.Name));
+                    it.Tag = "PLG_" + pRec.Instance.GetPluginDataString(PluginUtils.Plugin.UniqueID).ToUpper();
+                    it.Text = Lang.GetStr("Settings.lvFilter.Plugin", "Plugin: {0}", pRec.Instance.GetPluginDataString(PluginUtils.PlugInfo.Name));
                     if (pRec.IsActive) it.ImageIndex = 11;
                     else it.ImageIndex = 12;
                     lvFilter.Items.Add(it);
@@ -528,17 +528,17 @@ namespace Phalanx
                 CPluginRecord p = HlpMain.Plugins.GetPlugin(Fnc.StrMid(sFilterTag, 4));
                 if (p != null)
                 {
-                    lblFilterInfoNameText.Text = p.Instance.GetPluginDataString(PluginUtils.InfoKeys.Name) + " " + p.Instance.GetPluginDataString(PluginUtils.InfoKeys.Version);
+                    lblFilterInfoNameText.Text = p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Name) + " " + p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Version);
                     string sInfo = Lang.GetStr("Settings.lblFilterInfoTypeText.PlgUnknown", "Unbekanntes Plugin");
-                    if (p.Instance.GetPluginDataBool(PluginUtils.ScanCaps.CanFilterWordlist))
+                    if (p.Instance.GetPluginDataBool(PluginUtils.Plugin.IsFilter))
                     {
                         sInfo = Lang.GetStr("Settings.lblFilterInfoTypeText.PlgFilter", "Filter-Plugin");
                     }
-                    if (p.Instance.GetPluginDataString(PluginUtils.InfoKeys.Author).Length > 0) lblFilterInfoTypeText.Text = Lang.GetStr("Settings.lblFilterInfoTypeText.PlgTypeText", "{0} von {1}", sInfo + "\0" + p.Instance.GetPluginDataString(PluginUtils.InfoKeys.Author));
+                    if (p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Author).Length > 0) lblFilterInfoTypeText.Text = Lang.GetStr("Settings.lblFilterInfoTypeText.PlgTypeText", "{0} von {1}", sInfo + "\0" + p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Author));
                     else lblFilterInfoTypeText.Text = sInfo;
 
-                    lblFilterInfoDescText.Text = p.Instance.GetPluginDataString(PluginUtils.InfoKeys.Description);
-                    llFilterInfoUrl.Text = p.Instance.GetPluginDataString(PluginUtils.InfoKeys.URL);
+                    lblFilterInfoDescText.Text = p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Description);
+                    llFilterInfoUrl.Text = p.Instance.GetPluginDataString(PluginUtils.PlugInfo.Website);
                 }
             }
             else
