@@ -324,13 +324,13 @@ namespace Phalanx
           FileInfo fiAppFile = new FileInfo(Config.AppExeFile);
           FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(Config.AppExeFile);
 
-          if (File.Exists(Directory.GetCurrentDirectory() + @"\Phalanx.exe"))
+          if (File.Exists(Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "Phalanx.exe"))
           {
-            Config.AppPath = Directory.GetCurrentDirectory() + @"\";
+            Config.AppPath = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar;
           }
           else
           {
-            Config.AppPath = fiAppFile.DirectoryName + @"\";
+            Config.AppPath = fiAppFile.DirectoryName + Path.DirectorySeparatorChar;
           }
 
           Config.AppVersion = fvi.ProductVersion;
@@ -342,7 +342,7 @@ namespace Phalanx
           return false;
         }
 
-        Lang.LanguagePath = Config.AppPath + @"Language\";
+        Lang.LanguagePath = Config.AppPath + "Language" + Path.DirectorySeparatorChar;
         //for debug
 		Config.IsDebug = Fnc.OptionExists(CmdLineArgs, "DEBUG");
 
@@ -487,6 +487,7 @@ namespace Phalanx
       catch (Exception e)
       {
         SvrLog.WriteLine("ERROR: PhalanxInit failed (" + e.Message + " [" + e.StackTrace.Trim() + "])");
+        return false;
       }
 
       return true;
@@ -552,19 +553,19 @@ namespace Phalanx
       #region Process Data
 
       Config.UserDataPath = Fnc.AddPathSlash(Fnc.ExpandEnvVars(
-        XmlCFG.GetValueString("Locations.UserDataPath", "%APPDATA%\\Phalanx\\")));
+        XmlCFG.GetValueString("Locations.UserDataPath", "%APPDATA%" + Path.DirectorySeparatorChar + "Phalanx" + Path.DirectorySeparatorChar)));
 
       // set log path
-      Config.LogFilePath = Config.UserDataPath + "Logs\\";
+      Config.LogFilePath = Config.UserDataPath + "Logs" + Path.DirectorySeparatorChar;
 
       // set rule sets path
-      Config.RuleSetsPath = Config.UserDataPath + "RuleSets\\";
+      Config.RuleSetsPath = Config.UserDataPath + "RuleSets" + Path.DirectorySeparatorChar;
 
       // set Bayes path
-      Config.BayesPath = Config.UserDataPath + "Bayes\\";
+      Config.BayesPath = Config.UserDataPath + "Bayes" + Path.DirectorySeparatorChar;
 
       // set Bayes undo path
-      Config.BayesUndoPath = Config.BayesPath + "MessageStore\\";
+      Config.BayesUndoPath = Config.BayesPath + "MessageStore" + Path.DirectorySeparatorChar;
 
       #endregion
 
@@ -597,7 +598,7 @@ namespace Phalanx
 
       string sUserDataPath = Config.UserDataPath;
       if (sUserDataPath.StartsWith(Config.AppPath, StringComparison.OrdinalIgnoreCase))
-        sUserDataPath = "%PHALANX_APPPATH%\\" + sUserDataPath.Substring(Config.AppPath.Length);
+        sUserDataPath = "%PHALANX_APPPATH%" + Path.DirectorySeparatorChar + sUserDataPath.Substring(Config.AppPath.Length);
 
       XmlCFG.SetValue("Locations.UserDataPath", sUserDataPath);
 

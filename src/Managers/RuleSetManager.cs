@@ -33,10 +33,10 @@ namespace Phalanx
          foreach (string sDirName in sSubDir)
          {
             //check if ruleset file exists
-            if (!File.Exists(sDirName + @"\RuleSet.xml")) continue;
+            if (!File.Exists(sDirName + Path.DirectorySeparatorChar + "RuleSet.xml")) continue;
 
             //read ruleset rec
-            RuleSetRec = ReadRuleSetXml(sDirName + @"\", "RuleSet.xml");
+            RuleSetRec = ReadRuleSetXml(sDirName + Path.DirectorySeparatorChar, "RuleSet.xml");
             if (RuleSetRec == null)
                bSuccess = false;
             else

@@ -136,6 +136,8 @@ namespace Phalanx {
         HlpMain.ThreadPoolServer.SetStatus += new TPoolSvr.SetStatusDelegate(SetStatus);
 
         if (!HlpMain.PhalanxInit()) {
+          // setup cancelled: Mono's ExitThread does not dispose a form that is still loading
+          if (!System.IO.File.Exists(HlpMain.Config.AppPath + "Phalanx.cfg")) { notifyMain.Visible = false; Dispose(); return; }
           SetStatus(2, "Configuration error.", HlpMain.StateIcon.Error);
           return;
         }//if
@@ -149,6 +151,7 @@ namespace Phalanx {
     }//sub
 
     private void formMain_Shown(object sender, System.EventArgs e) {
+      if (IsDisposed) return;
       mnuFileFilteringDisabled.Checked = !HlpMain.Settings.Filter.Enabled;
       notifyMain.Visible = true;
       SetStatus(101, "", -1);
@@ -389,7 +392,7 @@ namespace Phalanx {
       try {
         if (sbMain.InvokeRequired) {
           SetStatusCallback setstatuscallback = new SetStatusCallback(SetStatus);
-          this.Invoke(setstatuscallback, new object[] { btLabelId, sText, iIcon });
+          sbMain.Invoke(setstatuscallback, new object[] { btLabelId, sText, iIcon });
         } else {
           switch (btLabelId) {
             case 1:

@@ -29,7 +29,7 @@ namespace Phalanx
         {
             sPath = Environment.ExpandEnvironmentVariables(sPath);
             string path = HlpMain.Config.AppPath;
-            if (StrRight(path, 1) == "\\")
+            if (StrRight(path, 1) == Path.DirectorySeparatorChar.ToString())
                 path = StrLeft(path, path.Length - 1);
             sPath = sPath.Replace("%PHALANX_APPPATH%", path);
             return sPath;
@@ -692,8 +692,8 @@ namespace Phalanx
 
         public static string AddPathSlash(string sPath)
         {
-            if (StrRight(sPath, 1) != "\\")
-                return (sPath + "\\");
+            if (StrRight(sPath, 1) != Path.DirectorySeparatorChar.ToString())
+                return (sPath + Path.DirectorySeparatorChar);
             else
                 return sPath;
         }

@@ -20,7 +20,7 @@ namespace Phalanx
             dlgOpen.Filter = Lang.GetStr("General.Filter.Plugin", "Plugin-Dateien (*.dll)") + "|*.dll|" +
                 Lang.GetStr("General.Filter.All", "Alle Dateien (*.*)") + "|*.*";
             dlgOpen.DefaultExt = "dll";
-            dlgOpen.InitialDirectory = HlpMain.Config.AppPath + "Plugins\\";
+            dlgOpen.InitialDirectory = HlpMain.Config.AppPath + "Plugins" + Path.DirectorySeparatorChar;
             if (dlgOpen.ShowDialog(this) == DialogResult.OK)
             {
                 // existiert das Plugin bereits?

@@ -60,7 +60,7 @@ class Lang
             {
                 // Endung ".lng" entfernen und ggf. Pfad
                 sItemName = sFileName.Substring(0, sFileName.Length - 4);
-                sItemName = sItemName.Substring(sItemName.LastIndexOf('\\') + 1);
+                sItemName = sItemName.Substring(sItemName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 // Menüeintrag hinzufügen
                 mnuNewItem = mnuItem.DropDownItems.Add(sItemName, null, onClick);
                 ((ToolStripMenuItem)mnuNewItem).Checked = (sItemName == CurrentLanguage);
@@ -93,7 +93,7 @@ class Lang
             {
                 // Endung ".lng" entfernen und ggf. Pfad
                 sItemName = sFileName.Substring(0, sFileName.Length - 4);
-                sItemName = sItemName.Substring(sItemName.LastIndexOf('\\') + 1);
+                sItemName = sItemName.Substring(sItemName.LastIndexOf(Path.DirectorySeparatorChar) + 1);
                 // Menüeintrag hinzufügen
                 cmbComboBox.Items.Add(sItemName);
             }

@@ -33,9 +33,9 @@ namespace Phalanx
             UpdateLanguage();
 
             // Einrichtungsmaske anzeigen und Einstellungen laden
-            if (HlpMain.Config.UserDataPath == HlpMain.Config.AppPath + @"UserData\")
+            if (HlpMain.Config.UserDataPath == HlpMain.Config.AppPath + "UserData" + Path.DirectorySeparatorChar)
                 rbUserDataProgram.Checked = true;
-            else if (HlpMain.Config.UserDataPath == Environment.ExpandEnvironmentVariables(@"%APPDATA%\Phalanx\"))
+            else if (HlpMain.Config.UserDataPath == Environment.ExpandEnvironmentVariables("%APPDATA%" + Path.DirectorySeparatorChar + "Phalanx" + Path.DirectorySeparatorChar))
                 rbUserDataAppData.Checked = true;
             else
             {
@@ -70,32 +70,32 @@ namespace Phalanx
             {
                 HlpMain.Config.UserDataPath = txtUserDataUserDef.Text.Trim();
                 if (HlpMain.Config.UserDataPath == "")
-                    HlpMain.Config.UserDataPath = @"%APPDATA%\Phalanx\";
+                    HlpMain.Config.UserDataPath = "%APPDATA%" + Path.DirectorySeparatorChar + "Phalanx" + Path.DirectorySeparatorChar;
             }
             else if (rbUserDataProgram.Checked)
             {
-                HlpMain.Config.UserDataPath = HlpMain.Config.AppPath + @"UserData\";
+                HlpMain.Config.UserDataPath = HlpMain.Config.AppPath + "UserData" + Path.DirectorySeparatorChar;
             }
             else
             {
-                HlpMain.Config.UserDataPath = @"%APPDATA%\Phalanx\";
+                HlpMain.Config.UserDataPath = "%APPDATA%" + Path.DirectorySeparatorChar + "Phalanx" + Path.DirectorySeparatorChar;
             }
 
             HlpMain.SaveConfig();
             HlpMain.LoadConfig(true);
 
             // Dateien in den Zielordner kopieren
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\Blacklist.txt",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"Blacklist.txt",
                 HlpMain.Config.UserDataPath + "Blacklist.txt", true);
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\Whitelist.txt",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"Whitelist.txt",
                 HlpMain.Config.UserDataPath + "Whitelist.txt", true);
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\MailingList.txt",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"MailingList.txt",
                 HlpMain.Config.UserDataPath + "MailingList.txt", true);
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\DnsblServer.lst",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"DnsblServer.lst",
                 HlpMain.Config.UserDataPath + "DnsblServer.lst", true);
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\UrlblServer.lst",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"UrlblServer.lst",
                 HlpMain.Config.UserDataPath + "UrlblServer.lst", true);
-            File.Copy(HlpMain.Config.AppPath + @"Setup\Default\UserDef.rules",
+            File.Copy(HlpMain.Config.AppPath + "Setup" + Path.DirectorySeparatorChar + "Default" + Path.DirectorySeparatorChar + @"UserDef.rules",
                 HlpMain.Config.UserDataPath + "UserDef.rules", true);
         }
 

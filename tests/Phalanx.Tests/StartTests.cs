@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Phalanx.Tests
+{
+    public class StartTests
+    {
+        private static string StatusText(formMain frm)
+        {
+            return TestProgram.Field<ToolStripStatusLabel>(frm, "slStatus").Text;
+        }
+
+        [Fact]
+        public void FirstStartRunsSetupSecondStartIsReadyAndExitSaves()
+        {
+            TestProgram prog = new TestProgram();
+            HlpMain.CmdLineArgs = new string[0];
+            int iConfigShown = 0;
+
+            // the user presses OK in the first-run configuration dialog
+            Timer tmr = new Timer { Interval = 100 };
+            tmr.Tick += delegate
+            {
+                formConfig frmConfig = Application.OpenForms.OfType<formConfig>().FirstOrDefault();
+                if (frmConfig == null || !frmConfig.Visible) return;
+                iConfigShown++;
+                ((Button)frmConfig.Controls.Find("btnOk", true)[0]).PerformClick();
+            };
+            tmr.Start();
+
+            formMain frm = new formMain();
+            frm.Show();
+            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == "Bereit."), StatusText(frm));
+            Assert.Equal(1, iConfigShown);
+            Assert.True(File.Exists(prog.ProgramPath + "Phalanx.cfg"));
+            foreach (string sFile in new[] { "Whitelist.txt", "MailingList.txt", "Blacklist.txt", "DnsblServer.lst", "UrlblServer.lst", "UserDef.rules" })
+                Assert.True(File.Exists(prog.UserDataPath + sFile), sFile);
+            Assert.True(Directory.Exists(prog.UserDataPath + "RuleSets"));
+
+            // Datei > Beenden
+            HlpMain.Settings.ExitNoWarnMsg = true;
+            frm.Close();
+            TestProgram.PumpUntil(() => frm.IsDisposed);
+            Assert.True(File.Exists(prog.UserDataPath + "Phalanx.ini"));
+            Assert.True(File.Exists(prog.UserDataPath + "Statistics.xml"));
+            Assert.True(File.Exists(prog.UserDataPath + "Bayes" + Path.DirectorySeparatorChar + "Bayes.wdb"));
+
+            // second start, as a new process: the closed window no longer listens for status changes
+            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
+            frm = new formMain();
+            frm.Show();
+            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == "Bereit."), StatusText(frm));
+            tmr.Stop();
+            Assert.Equal(1, iConfigShown);
+            frm.Close();
+            TestProgram.PumpUntil(() => frm.IsDisposed);
+
+            string sLog = File.ReadAllText(prog.UserDataPath + "Logs" + Path.DirectorySeparatorChar + "Server.log");
+            Assert.Contains("Phalanx POP3 server started and listen on port", sLog);
+            Assert.DoesNotContain("ERROR", sLog);
+        }
+    }
+}
