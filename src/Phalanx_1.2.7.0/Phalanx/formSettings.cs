@@ -69,7 +69,7 @@ namespace Phalanx
             // nachfragen ob das Plugin wirklich gelöscht werden soll
             if (MessageBox.Show(
                 Lang.GetStr("Settings.MsgPluginsDelText", "Möchten Sie das Plugin \"{0}\" aus der Liste entfernen?", lvPlugins.Items[idx].Text),
-                Lang.GetStr("Settings.MsgPluginsDelText", "Plugin entfernen"),
+                Lang.GetStr("Settings.MsgPluginsDelTitle", "Plugin entfernen"),
                 MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 // Plugin schliessen und entfernen
@@ -342,7 +342,7 @@ namespace Phalanx
 
                 // Bayes-Datenbank bereinigen
                 res = MessageBox.Show(
-                    Lang.GetStr("Settings.MsgBayesCleanUndoText", "In der Datenbank befinden sich {0} Wörter, die derzeit nicht signifikant für die Prüfung sind.\\w" +
+                    Lang.GetStr("Settings.MsgBayesCleanRemoveText", "In der Datenbank befinden sich {0} Wörter, die derzeit nicht signifikant für die Prüfung sind.\\w" +
                         "Es werden alle Wörter entfernt, die bisher weniger als {1} mal in Nachrichten vorgekommen sind.\\w" +
                         "\\wDas Enfernen dieser Wörter kann die Funktion des Bayes-Filters beeinträchtigen.\\w" +
                         "Möchten Sie diese Wörter wirklich aus der Datenbank entfernen?", nMatching.ToString("#,##0") + "\0" + iMinWC.ToString("#,##0")),
