@@ -33,7 +33,7 @@ namespace Phalanx.Tests
 
             formMain frm = new formMain();
             frm.Show();
-            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == "Bereit."), StatusText(frm));
+            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == Lang.GetStr("Main.slStatus.Ready", "Bereit.")), StatusText(frm));
             Assert.Equal(1, iConfigShown);
             Assert.True(File.Exists(prog.ProgramPath + "Phalanx.cfg"));
             foreach (string sFile in new[] { "Whitelist.txt", "MailingList.txt", "Blacklist.txt", "DnsblServer.lst", "UrlblServer.lst", "UserDef.rules" })
@@ -53,7 +53,7 @@ namespace Phalanx.Tests
             typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
             frm = new formMain();
             frm.Show();
-            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == "Bereit."), StatusText(frm));
+            Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == Lang.GetStr("Main.slStatus.Ready", "Bereit.")), StatusText(frm));
             tmr.Stop();
             Assert.Equal(1, iConfigShown);
             frm.Close();
