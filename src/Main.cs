@@ -1460,7 +1460,11 @@ namespace Phalanx
           if (Fnc.StrPart(sCurLine, "|", 1) != "1") continue;   // 1 | R | FilePath | xDays | Filterindex ...
           sFilePath = Fnc.StrPart(sCurLine, "|", 2);
           if (!AppendAddrListToBWList(sFilePath, ref WhiteList, out sErrorMessage))
-            return false;
+          {
+            SvrLog.WriteLine("ERROR: " + sErrorMessage);
+            fResult = true;
+            continue;
+          }
 
           if (Settings.Filter.White.WatchForChanges)
             WhiteMFSW.Add(Fnc.GetFilePath(sFilePath), Fnc.GetFileName(sFilePath),
@@ -1519,6 +1523,8 @@ namespace Phalanx
 
       #region External Mailinglists
 
+      MailingMFSW.Clear();
+
       string[] sMLists = Settings.Filter.Mailing.Lists.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
 
       if (sMLists.Length > 0)
@@ -1531,7 +1537,11 @@ namespace Phalanx
           if (Fnc.StrPart(sCurLine, "|", 1) != "1") continue;   // 1 | R | FilePath | xDays | Filterindex ...
           sFilePath = Fnc.StrPart(sCurLine, "|", 2);
           if (!AppendAddrListToBWList(sFilePath, ref MailingList, out sErrorMessage))
-            return false;
+          {
+            SvrLog.WriteLine("ERROR: " + sErrorMessage);
+            fResult = true;
+            continue;
+          }
 
           if (Settings.Filter.Mailing.WatchForChanges)
             MailingMFSW.Add(Fnc.GetFilePath(sFilePath), Fnc.GetFileName(sFilePath),
@@ -1587,6 +1597,8 @@ namespace Phalanx
 
       #region External Blacklists
 
+      BlackMFSW.Clear();
+
       string[] sBLists = Settings.Filter.Black.Lists.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
       if (sBLists.Length > 0)
       {
@@ -1598,7 +1610,11 @@ namespace Phalanx
           if (Fnc.StrPart(sCurLine, "|", 1) != "1") continue;   // 1 | R | FilePath | xDays | Filterindex ...
           sFilePath = Fnc.StrPart(sCurLine, "|", 2);
           if (!AppendAddrListToBWList(sFilePath, ref BlackList, out sErrorMessage))
-            return false;
+          {
+            SvrLog.WriteLine("ERROR: " + sErrorMessage);
+            fResult = true;
+            continue;
+          }
 
           if (Settings.Filter.Black.WatchForChanges)
             BlackMFSW.Add(Fnc.GetFilePath(sFilePath), Fnc.GetFileName(sFilePath),

@@ -9,6 +9,7 @@ namespace Phalanx {
       tmpDBRecord.InSpam = 0;
       tmpDBRecord.InHam = 0;
       BayesData.Add(tmpDBRecord);
+      UpdateThreshold();
     }
 
     private void UpdateThreshold() {

@@ -59,7 +59,7 @@ namespace Phalanx
 
         public static uint CRC32(string sText)
         {
-            byte[] buf = Encoding.Default.GetBytes(sText);
+            byte[] buf = Encoding.GetEncoding(1252).GetBytes(sText);
 
             uint ulCRCCheckSum = 0xFFFFFFFF;
             for (int i = 0; i < buf.Length; i++)
@@ -167,7 +167,7 @@ namespace Phalanx
             StreamReader sr = null;
             try
             {
-                sr = new StreamReader(sFileName, Encoding.Default);
+                sr = new StreamReader(sFileName, Encoding.GetEncoding(1252));
             }
             catch
             {
@@ -478,7 +478,7 @@ namespace Phalanx
                 }
                 catch
                 {
-                    encoding = Encoding.Default;
+                    encoding = Encoding.GetEncoding(1252);
                 }
 
                 Decoder uniDecoder = encoding.GetDecoder();

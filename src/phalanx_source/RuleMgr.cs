@@ -769,7 +769,7 @@ class RuleMgr
                     {
                         tDnsTime = DateTime.Now;
                         sData = Fnc.GetBlackListResult(sIp, sServer, iData);
-                        lDnsTime = (DateTime.Now - tDnsTime).Milliseconds;
+                        lDnsTime = (long)(DateTime.Now - tDnsTime).TotalMilliseconds;
 
                         if (sData == "TIMEOUT")
                         {
@@ -882,7 +882,7 @@ class RuleMgr
                             }
                             else
                             {
-                                byte[]       binBody = System.Text.Encoding.Default.GetBytes(aoParts[i].Body);
+                                byte[]       binBody = System.Text.Encoding.GetEncoding(1252).GetBytes(aoParts[i].Body);
                                 MemoryStream strBody = new MemoryStream(binBody, false);
                                 image = Image.FromStream(strBody);
                             }
@@ -961,7 +961,7 @@ class RuleMgr
                         return false;
                     }
                 }
-                else if (asResult.Length == 1)
+                else if (asResult.Length == 2)
                 {
                     try
                     {
@@ -986,17 +986,6 @@ class RuleMgr
                 List<MsgParser.MsgPart> aoParts = privParser.GetMsgPartList();
                 foreach (MsgParser.MsgPart sPart in aoParts)
                 {
-                    try
-                    {
-                        iData = Convert.ToInt32(Rule.Rule.Trim());
-                    }
-                    catch
-                    {
-                        sRuleLog = "ERROR: Internal rule \"" + Rule.Header + "\" [" +
-                                   Rule.Comment + "] has an invalid format (number).\r\n";
-                        return false;
-                    }
-
                     if (Rule.Options.IndexOf('g',1)>-1)
                     {
                         // Test for greater than
@@ -1350,7 +1339,7 @@ class RuleMgr
                         // Do DNS request
                         tDnsTime = DateTime.Now;
                         sData = Fnc.GetBlackListResult(sDom, sServer, iData);
-                        lDnsTime = (DateTime.Now - tDnsTime).Milliseconds;
+                        lDnsTime = (long)(DateTime.Now - tDnsTime).TotalMilliseconds;
 
                         if (sData == "TIMEOUT")
                         {
