@@ -43,6 +43,7 @@ namespace Phalanx.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(prog.UserDataPath + asFiles[i]));
                 File.WriteAllText(prog.UserDataPath + asFiles[i], asFiles[i + 1]);
             }
+            HlpMain.SvrLog.Close();
             HlpMain.SvrLog = new Logger('S');
             HlpMain.SvrLog.Start(HlpMain.Config.LogFilePath + "Server.log");
             typeof(HlpMain).GetMethod("LoadSettings", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
@@ -104,7 +105,7 @@ namespace Phalanx.Tests
         {
             string sRoot = Path.Combine(Path.GetTempPath(), "PhalanxTest_" + Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
             string sOrder = sRules == "RS" ? "1:RS_TESTSET" : "1:BLACK 1:RULES";
-            TestProgram prog = Setup(sOrder, "UserDef.rules", String.Format(sRules, sRoot), "more.rules", "Subject 11 S \"cheap\" [M]\r\n",
+            Setup(sOrder, "UserDef.rules", String.Format(sRules, sRoot), "more.rules", "Subject 11 S \"cheap\" [M]\r\n",
                 "RuleSets/Test/RuleSet.xml", "<Configuration><Info><ID>TestSet</ID><Name>Test</Name></Info><RuleFile>set.rules</RuleFile></Configuration>",
                 "RuleSets/Test/set.rules", "Subject 11 S \"cheap\" [M]\r\n");
             Directory.CreateDirectory(sRoot);
