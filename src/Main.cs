@@ -1780,6 +1780,7 @@ namespace Phalanx
       if (Settings.Logging.Server.MaxLogCount > -1)
       {
         sFiles = Fnc.GetFiles(Config.LogFilePath, "Server_*.log", SearchOption.TopDirectoryOnly);
+        Array.Sort(sFiles);
         if (sFiles.Length > Settings.Logging.Server.MaxLogCount)
         {
           for (int iCurFile = 0; iCurFile < (sFiles.Length - Settings.Logging.Server.MaxLogCount); iCurFile++)
@@ -1795,6 +1796,7 @@ namespace Phalanx
       if (Settings.Logging.Client.MaxLogCount > -1)
       {
         sFiles = Fnc.GetFiles(Config.LogFilePath, "Client_*.log", SearchOption.TopDirectoryOnly);
+        Array.Sort(sFiles);
         if (sFiles.Length > Settings.Logging.Client.MaxLogCount)
         {
           for (int iCurFile = 0; iCurFile < (sFiles.Length - Settings.Logging.Client.MaxLogCount); iCurFile++)
@@ -1810,6 +1812,7 @@ namespace Phalanx
       if (Settings.Logging.Message.MaxLogCount > -1)
       {
         sFiles = Fnc.GetFiles(Config.LogFilePath, "Message_*.log", SearchOption.TopDirectoryOnly);
+        Array.Sort(sFiles);
         if (sFiles.Length > Settings.Logging.Message.MaxLogCount)
         {
           for (int iCurFile = 0; iCurFile < (sFiles.Length - Settings.Logging.Message.MaxLogCount); iCurFile++)

@@ -269,7 +269,7 @@ namespace Phalanx
 				HlpMain.PopLog.WriteLine ("> " + sLine);
 			}
 			try {
-				byte[] buff = Encoding.Default.GetBytes (sLine + "\r\n");
+				byte[] buff = Encoding.GetEncoding(1252).GetBytes (sLine + "\r\n");
 				privSocket.Send (buff,0,buff.Length,SocketFlags.None);
 				return true;
 			} catch {
@@ -295,7 +295,7 @@ namespace Phalanx
 						return null;
 					}
 					else if (iBytes > 0) {
-						sMessage += Encoding.Default.GetString (privReceiveBuffer,0,iBytes);
+						sMessage += Encoding.GetEncoding(1252).GetString (privReceiveBuffer,0,iBytes);
 					} else {
 						//  connection lost
 						return null;
@@ -345,6 +345,7 @@ namespace Phalanx
 				if (sLine == null) return null;
 				if (sResult.Length == 0 && sLine.StartsWith ("-ERR")) {
 					//  Error: nothing followed
+					sResult.Append (sLine);
 					break;
 				} else {
 					sResult.Append (sLine);

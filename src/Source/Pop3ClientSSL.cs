@@ -375,7 +375,7 @@ namespace Phalanx
             
             try
             {
-                this.privSSLStream.Write(Encoding.Default.GetBytes(sLine + "\r\n"));
+                this.privSSLStream.Write(Encoding.GetEncoding(1252).GetBytes(sLine + "\r\n"));
                 this.privSSLStream.Flush();
                 return true;
             }
@@ -410,7 +410,7 @@ namespace Phalanx
                     iBytesRead = this.privSSLStream.Read(this.privReceiveBuffer, 0, this.privReceiveBuffer.Length);
                     if (iBytesRead > 0)
                     {
-                        sResult += Encoding.Default.GetString(this.privReceiveBuffer, 0, iBytesRead);
+                        sResult += Encoding.GetEncoding(1252).GetString(this.privReceiveBuffer, 0, iBytesRead);
                     }
                     else
                     {
@@ -474,6 +474,7 @@ namespace Phalanx
                 // We received a simple error message?
                 if ((sResult.Length == 0) && sBuffer.StartsWith("-ERR"))
                 {
+                    sResult.Append(sBuffer);
                     break;
                 }
                 else

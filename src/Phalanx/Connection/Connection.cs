@@ -914,6 +914,17 @@ namespace Phalanx
                 return true;
             }
 
+            // Pass server error on to client
+            if (sReply.StartsWith("-ERR"))
+            {
+                if (bSendHeader)
+                {
+                    SendLine(sReply.Trim());
+                    HlpMain.SvrLog.WriteLine(privClientAddrStr + " < " + sReply.Trim());
+                }
+                return false;
+            }
+
             string sParam = Fnc.StrMid(sCommand, 4).Trim();
 
             // Get numbers from command
@@ -946,7 +957,7 @@ namespace Phalanx
             // Remove trailing .<CRLF>
             int j = sReply.LastIndexOf("\r\n.\r\n");
             if (j > 0)
-                sReply = sReply.Substring(0, j);
+                sReply = sReply.Substring(0, j + 2);
 
             // Make sure reply ends with <CRLF>
             if (!sReply.EndsWith("\r\n"))
@@ -976,7 +987,7 @@ namespace Phalanx
             if (bSendHeader)
             {
                 // Send reply
-                SendLine("+OK " + sReply.Length.ToString() + " octets\r\n" + sReply + "\r\n.");
+                SendLine("+OK " + sReply.Length.ToString() + " octets\r\n" + sReply + ".");
 
                 HlpMain.SvrLog.WriteLine(privClientAddrStr + " < +OK " + sReply.Length.ToString() + " octets");
             }
@@ -1081,6 +1092,14 @@ namespace Phalanx
                 return true;
             }
 
+            // Pass server error on to client
+            if (sReply.StartsWith("-ERR"))
+            {
+                SendLine(sReply.Trim());
+                HlpMain.SvrLog.WriteLine(privClientAddrStr + " < " + sReply.Trim());
+                return false;
+            }
+
             // Remove result line from server reply
             int i = sReply.IndexOf("\r\n");
             if (i > 0)
@@ -1089,7 +1108,7 @@ namespace Phalanx
             // Remove trailing .<CRLF>
             int j = sReply.LastIndexOf("\r\n.\r\n");
             if (j > 0)
-                sReply = sReply.Substring(0, j);
+                sReply = sReply.Substring(0, j + 2);
 
             // Make sure reply ends with <CRLF>
             if (!sReply.EndsWith("\r\n"))
@@ -1108,7 +1127,7 @@ namespace Phalanx
                 sReply += "\r\n";
 
             // Send reply to client
-            SendLine("+OK " + sReply.Length.ToString() + " octets\r\n" + sReply + "\r\n.");
+            SendLine("+OK " + sReply.Length.ToString() + " octets\r\n" + sReply + ".");
 
             HlpMain.SvrLog.WriteLine(privClientAddrStr + " < +OK " + sReply.Length.ToString() + " octets");
 
@@ -1135,7 +1154,7 @@ namespace Phalanx
                 // Decode
                 if (i > 0)
                 {
-                    sReceivedData += Encoding.Default.GetString(privReceiveBuffer, 0, i);
+                    sReceivedData += Encoding.GetEncoding(1252).GetString(privReceiveBuffer, 0, i);
                 }
 
                 // End of stream
@@ -1171,7 +1190,7 @@ namespace Phalanx
             // Send line
             try
             {
-                byte[] btData = Encoding.Default.GetBytes(sLine + "\r\n");
+                byte[] btData = Encoding.GetEncoding(1252).GetBytes(sLine + "\r\n");
 
                 privSocket.Send(btData, 0, btData.Length, SocketFlags.None);
 
@@ -1441,7 +1460,7 @@ namespace Phalanx
                         sMessageHeaderChk = Fnc.StrLeft(sMessage, i);
                     }
 
-                    int iPos = sMessageHeaderChk.IndexOf("\r\nSubject:", StringComparison.OrdinalIgnoreCase);
+                    int iPos = ("\r\n" + sMessageHeaderChk).IndexOf("\r\nSubject:", StringComparison.OrdinalIgnoreCase);
                     if (iPos > -1 && iPos < i)
                     {
                         // Compose new subject
@@ -1455,7 +1474,7 @@ namespace Phalanx
                             sSubjEnd = HlpMain.Settings.Headers.AddSubjEndText;
 
                         // Replace subject in headers
-                        sMessageHeaderChk = Regex.Replace(sMessageHeaderChk, @"\r\nSubject:\s(.+?)\r\n(\S)", "\r\nSubject: " + sSubjStart + "$1" + sSubjEnd + "\r\n$2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                        sMessageHeaderChk = Regex.Replace(sMessageHeaderChk, @"(^|\r\n)Subject:\s(.+?)(\r\n\S|\r\n\z|\z)", "$1Subject: " + sSubjStart + "$2" + sSubjEnd + "$3", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
                         // Remove original message headers from message because they are already included in sMessageHeaderChk
                         sMessage = sMessage.Remove(0, i);
@@ -1489,14 +1508,14 @@ namespace Phalanx
                         sMessageHeaderChk = Fnc.StrLeft(sMessage, i);
                     }
 
-                    int iPos = sMessageHeaderChk.IndexOf("\r\nSubject:", StringComparison.OrdinalIgnoreCase);
+                    int iPos = ("\r\n" + sMessageHeaderChk).IndexOf("\r\nSubject:", StringComparison.OrdinalIgnoreCase);
                     if (iPos > -1 && iPos < i)
                     {
                         // Compose new subject
                         string sSubjInfo = " [" + Result.DeleteIgnoreRule + "]";
 
                         // Replace subject in headers
-                        sMessageHeaderChk = Regex.Replace(sMessageHeaderChk, @"\r\nSubject:\s(.+?)\r\n(\S)", "\r\nSubject: $1" + sSubjInfo + "\r\n$2", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                        sMessageHeaderChk = Regex.Replace(sMessageHeaderChk, @"(^|\r\n)Subject:\s(.+?)(\r\n\S|\r\n\z|\z)", "$1Subject: $2" + sSubjInfo + "$3", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 
                         // Remove original message headers from message because they are already included in sMessageHeaderChk
                         sMessage = sMessage.Remove(0, i);

@@ -149,6 +149,7 @@ namespace Phalanx
             }
             catch
             {
+                this.privListener = null;
                 HlpMain.SvrLog.WriteLine("ERROR: Phalanx POP3 server can't started (port " + HlpMain.Settings.Pop3Server.Port.ToString() + ").");
                 this.SetStatus(2, Lang.GetStr("Main.slStatus.SvrStartErr", "Der POP3-Server kann nicht gestartet werden."), HlpMain.StateIcon.Error);
                 return;
