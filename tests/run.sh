@@ -1,9 +1,13 @@
 #!/usr/bin/env bash
-# Builds Phalanx and its tests, then runs the tests with the xunit console runner under Mono.
+# Builds Phalanx and its tests, starts the dovecot stand-in (ports from DOVECOT_POP3_PORT/DOVECOT_POP3S_PORT,
+# default 11110/11995), then runs the tests with the xunit console runner under Mono and stops dovecot.
 set -eu
 cd "$(dirname "$0")/.."
 dotnet build tests/Phalanx.Tests/Phalanx.Tests.csproj -nologo -v q
 out=tests/Phalanx.Tests/bin/Debug/net48
+rundir=$(mktemp -d /tmp/phalanx-dovecot.XXXXXX)
+trap 'stubs/dovecot/stop.sh "$rundir"; rm -rf "$rundir"' EXIT
+eval "$(stubs/dovecot/start.sh "$rundir")"
 xvfb-run -a mono "$out/runner/xunit.console.exe" "$out/Phalanx.Tests.dll" -noshadow | tee /tmp/phalanx-tests.log
 rc=${PIPESTATUS[0]}
 awk '/Total:/ { for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Errors:") e = $(i+1) } }
