@@ -7,7 +7,8 @@ dotnet build tests/Phalanx.Tests/Phalanx.Tests.csproj -nologo -v q
 out=tests/Phalanx.Tests/bin/Debug/net48
 rundir=$(mktemp -d /tmp/phalanx-dovecot.XXXXXX)
 trap 'stubs/dovecot/stop.sh "$rundir"; rm -rf "$rundir"' EXIT
-eval "$(stubs/dovecot/start.sh "$rundir")"
+dovecot_env=$(stubs/dovecot/start.sh "$rundir")
+eval "$dovecot_env"
 xvfb-run -a mono "$out/runner/xunit.console.exe" "$out/Phalanx.Tests.dll" -noshadow | tee /tmp/phalanx-tests.log
 rc=${PIPESTATUS[0]}
 awk '/Total:/ { for (i = 1; i <= NF; i++) { if ($i == "Total:") t = $(i+1); if ($i == "Failed:") f = $(i+1); if ($i == "Errors:") e = $(i+1) } }
