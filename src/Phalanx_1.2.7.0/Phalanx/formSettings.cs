@@ -302,7 +302,7 @@ namespace Phalanx
             uint iMinWC = (uint)nudBayesMinWordCount.Value;
 
             uint nMatching = 0;
-            for (int i = HlpMain.BayesDB.BayesData.Count - 1; i >= 0; i--)
+            for (int i = HlpMain.BayesDB.BayesData.Count - 1; i >= 1; i--)
             {
                 if (HlpMain.BayesDB.BayesData[i].InHam + HlpMain.BayesDB.BayesData[i].InSpam < iMinWC)
                     nMatching++;
@@ -350,7 +350,7 @@ namespace Phalanx
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (res == DialogResult.Yes)
                 {
-                    for (int i = HlpMain.BayesDB.BayesData.Count - 1; i >= 0; i--)
+                    for (int i = HlpMain.BayesDB.BayesData.Count - 1; i >= 1; i--)
                     {
                         if (HlpMain.BayesDB.BayesData[i].InHam + HlpMain.BayesDB.BayesData[i].InSpam < iMinWC)
                             HlpMain.BayesDB.BayesData.RemoveAt(i);
@@ -418,7 +418,7 @@ namespace Phalanx
 
             // Spaltenbreite anpassen
             if (lvList.Name == "lvDnsbl") colDnsblServer.Width = lvDnsbl.ClientSize.Width - colDnsblTimeout.Width - colDnsblScore.Width;
-            if (lvList.Name == "tnURLBL") colUrlblServer.Width = lvUrlbl.ClientSize.Width - colUrlblTimeout.Width - colUrlblScore.Width;
+            if (lvList.Name == "lvUrlbl") colUrlblServer.Width = lvUrlbl.ClientSize.Width - colUrlblTimeout.Width - colUrlblScore.Width;
         }
         #endregion
 
