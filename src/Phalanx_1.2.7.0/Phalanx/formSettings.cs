@@ -226,7 +226,7 @@ namespace Phalanx
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
-                contents = Fnc.LoadTextFile(fname);
+                contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
                 pop.LoadFromString(contents);
                 bcheck = new CBayesCheck(pop);
                 bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, 1);
@@ -272,7 +272,7 @@ namespace Phalanx
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
-                contents = Fnc.LoadTextFile(fname);
+                contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
                 pop.LoadFromString(contents);
                 bcheck = new CBayesCheck(pop);
                 bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, -1);
