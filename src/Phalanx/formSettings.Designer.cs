@@ -2529,6 +2529,7 @@ namespace Phalanx {
             // 
             this.tbRulesSearchText.Name = "tbRulesSearchText";
             this.tbRulesSearchText.Size = new System.Drawing.Size(125, 25);
+            this.tbRulesSearchText.TextBox.MinimumSize = this.tbRulesSearchText.Size;
             this.tbRulesSearchText.KeyPress += new KeyPressEventHandler(this.tbRulesSearchText_KeyPress);
             // 
             // tbRulesSearch
