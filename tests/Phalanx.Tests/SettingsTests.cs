@@ -27,11 +27,6 @@ namespace Phalanx.Tests
         {
             Directory.CreateDirectory(prog.UserDataPath);
             File.WriteAllText(prog.UserDataPath + "Phalanx.ini", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<Settings><Pop3Server><Port>" + iPort + "</Port></Pop3Server></Settings>");
-            HlpMain.CmdLineArgs = new string[0];
-            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
-            HlpMain.BayesDB = new CBayesDB();
-            HlpMain.TempBayesDB = new CBayesDB();
             Timer tmr = new Timer { Interval = 100 };
             tmr.Tick += delegate { Click(Application.OpenForms.OfType<formConfig>().FirstOrDefault(), "btnOk"); };
             tmr.Start();

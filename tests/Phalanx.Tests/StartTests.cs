@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -17,7 +16,6 @@ namespace Phalanx.Tests
         public void FirstStartRunsSetupSecondStartIsReadyAndExitSaves()
         {
             TestProgram prog = new TestProgram();
-            HlpMain.CmdLineArgs = new string[0];
             int iConfigShown = 0;
 
             // the user presses OK in the first-run configuration dialog
@@ -49,8 +47,7 @@ namespace Phalanx.Tests
             Assert.True(File.Exists(prog.UserDataPath + "Bayes" + Path.DirectorySeparatorChar + "Bayes.wdb"));
 
             // second start, as a new process: the closed window no longer listens for status changes
-            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
+            TestProgram.NewProcess();
             frm = new formMain();
             frm.Show();
             Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == Lang.GetStr("Main.slStatus.Ready", "Bereit.")), StatusText(frm));

@@ -26,6 +26,17 @@ namespace Phalanx.Tests
             Directory.CreateDirectory(AppDataPath);
             Environment.SetEnvironmentVariable("APPDATA", AppDataPath);
             Directory.SetCurrentDirectory(ProgramPath);
+            NewProcess();
+        }
+
+        /// <summary>The static state a new process of the program starts with: no window listens, empty Bayes DBs.</summary>
+        public static void NewProcess()
+        {
+            HlpMain.CmdLineArgs = new string[0];
+            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
+            HlpMain.BayesDB = new CBayesDB();
+            HlpMain.TempBayesDB = new CBayesDB();
         }
 
         public string UserDataPath { get { return Path.Combine(AppDataPath, "Phalanx") + Path.DirectorySeparatorChar; } }
