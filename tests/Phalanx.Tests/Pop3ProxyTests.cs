@@ -50,10 +50,14 @@ namespace Phalanx.Tests
                 Assert.True(HlpMain.PhalanxInit());
             }
 
-            // the loggers stay open: the last session's thread may still be writing
+            // the loggers stay open: the last session's thread may still be writing; its idle check must end
+            // before the next test changes the paths
             public void Dispose()
             {
                 HlpMain.ThreadPoolServer.Stop();
+                TestProgram.PumpUntil(() => Connection.GetConnectionCount() == 0);
+                System.Threading.Thread.Sleep(200);
+                TestProgram.PumpUntil(() => !HlpMain.ThreadPoolServer.IdleCheckInProgress);
             }
         }
 
