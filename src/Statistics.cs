@@ -350,7 +350,7 @@ namespace Phalanx
 
                      i = GetBLIndexOf(sTmp);
 
-                     bCheckResult = (sLogLine.IndexOf(" - listed.") > -1);
+                     bCheckResult = (sLogLine.IndexOf(" - listed (") > -1);
                      bCheckTimeout = (sLogLine.IndexOf(" - timed out.") > -1);
 
                      iIndex1 = sLogLine.IndexOf(". Time: ");

@@ -289,6 +289,7 @@ namespace Phalanx
             this.lnkLangEMail.TabStop = true;
             this.lnkLangEMail.Text = "info@author-site.example";
             this.lnkLangEMail.VisitedLinkColor = System.Drawing.SystemColors.ControlText;
+            this.lnkLangEMail.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLangEMail_LinkClicked);
             // 
             // lblLangEMail
             // 
@@ -312,6 +313,7 @@ namespace Phalanx
             this.lnkLangWebsite.TabStop = true;
             this.lnkLangWebsite.Text = "www.author-site.example";
             this.lnkLangWebsite.VisitedLinkColor = System.Drawing.SystemColors.ControlText;
+            this.lnkLangWebsite.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkLangWebsite_LinkClicked);
             // 
             // formInfo
             // 

@@ -496,7 +496,7 @@ namespace Phalanx
 			// Spaltenbreite anpassen
 			if (pubLogFileType == 2)
 				colTime.Width = 0;
-			else
+			else if (lvLog.Items.Count > 0)
 				colTime.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
 			colText.Width = lvLog.ClientSize.Width - colTime.Width;
 
