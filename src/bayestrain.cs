@@ -534,7 +534,7 @@ namespace Phalanx
 			}
 			UpdateControls();
 			if (UndoDB.Count > 0) colSH.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-			this.colScore.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+			if (UndoDB.Count > 0) this.colScore.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
 			if (UndoDB.Count > 0) this.colDateRcv.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
 			this.colSubject.Width = this.lvMails.ClientSize.Width - this.colSH.Width - this.colScore.Width - this.colFrom.Width -
 				this.colTo.Width - this.colDateRcv.Width;
