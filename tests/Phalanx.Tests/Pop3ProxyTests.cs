@@ -44,9 +44,6 @@ namespace Phalanx.Tests
                 ini.SetValue("Headers.AddSubjStart", true);
                 ini.SaveToFile(prog.UserDataPath + "Phalanx.ini");
 
-                HlpMain.SetStatus += delegate { };
-                HlpMain.ThreadPoolServer.SetStatus += delegate { };
-                HlpMain.CmdLineArgs = new string[0];
                 Assert.True(HlpMain.PhalanxInit());
             }
 

@@ -33,8 +33,8 @@ namespace Phalanx.Tests
         public static void NewProcess()
         {
             HlpMain.CmdLineArgs = new string[0];
-            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, null);
+            typeof(HlpMain).GetField("SetStatus", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, (HlpMain.SetStatusDelegate)delegate { });
+            typeof(TPoolSvr).GetField("SetStatus", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(HlpMain.ThreadPoolServer, (TPoolSvr.SetStatusDelegate)delegate { });
             HlpMain.BayesDB = new CBayesDB();
             HlpMain.TempBayesDB = new CBayesDB();
         }
