@@ -193,6 +193,7 @@ namespace Phalanx {
 
     private void formMain_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e) {
       HlpMain.PhalanxCleanup();
+      notifyMain.Visible = false;
     }//sub
 
     private void formMain_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e) {
