@@ -38,7 +38,8 @@ namespace Phalanx.Tests
                 Assert.True(File.Exists(prog.UserDataPath + sFile), sFile);
             Assert.True(Directory.Exists(prog.UserDataPath + "RuleSets"));
 
-            // Datei > Beenden
+            // Datei > Beenden, once the server thread has settled
+            TestProgram.PumpUntil(() => false, 500);
             HlpMain.Settings.ExitNoWarnMsg = true;
             frm.Close();
             TestProgram.PumpUntil(() => frm.IsDisposed);
@@ -53,12 +54,13 @@ namespace Phalanx.Tests
             Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == Lang.GetStr("Main.slStatus.Ready", "Bereit.")), StatusText(frm));
             tmr.Stop();
             Assert.Equal(1, iConfigShown);
-            frm.Close();
-            TestProgram.PumpUntil(() => frm.IsDisposed);
-
-            string sLog = File.ReadAllText(prog.UserDataPath + "Logs" + Path.DirectorySeparatorChar + "Server.log");
+            string sLog;
+            using (StreamReader sr = new StreamReader(new FileStream(prog.UserDataPath + "Logs" + Path.DirectorySeparatorChar + "Server.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
+                sLog = sr.ReadToEnd();
             Assert.Contains("Phalanx POP3 server started and listen on port", sLog);
             Assert.DoesNotContain("ERROR", sLog);
+            frm.Close();
+            TestProgram.PumpUntil(() => frm.IsDisposed);
         }
     }
 }
