@@ -96,7 +96,7 @@ namespace Phalanx
 		public bool IsAPOPAvail ()
 		{
 			if (!SendLine ("AUTH")) return false;
-			string sServerMessage = ReceiveSingleLine ();
+			string sServerMessage = ReceiveMultiLine ();
 			if (sServerMessage == null) return false;
 			if (!sServerMessage.StartsWith ("+OK")) return false;
 			//  Is CRAM-MD5 in the auth-list?

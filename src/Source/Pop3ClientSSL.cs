@@ -137,7 +137,7 @@ namespace Phalanx
             if (!this.SendLine("AUTH"))
                 return false;
 
-            string sBuffer = this.ReceiveSingleLine();
+            string sBuffer = this.ReceiveMultiLine();
             if (sBuffer == null)
                 return false;
 
