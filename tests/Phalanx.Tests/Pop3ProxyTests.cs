@@ -34,10 +34,7 @@ namespace Phalanx.Tests
                 foreach (string sFile in Directory.GetFiles(Path.Combine(prog.ProgramPath, "Setup", "Default")))
                     File.Copy(sFile, prog.UserDataPath + Path.GetFileName(sFile));
 
-                TcpListener tl = new TcpListener(IPAddress.Loopback, 0);
-                tl.Start();
-                Port = ((IPEndPoint)tl.LocalEndpoint).Port;
-                tl.Stop();
+                Port = TestProgram.FreePort();
                 XmlAppSettings ini = new XmlAppSettings();
                 ini.CreateRootNode("Settings");
                 ini.SetValue("Pop3Server.Port", Port);

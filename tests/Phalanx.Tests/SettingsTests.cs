@@ -14,15 +14,6 @@ namespace Phalanx.Tests
     /// </summary>
     public class SettingsTests
     {
-        private static int FreePort()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int iPort = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return iPort;
-        }
-
         private static formMain StartProgram(TestProgram prog, int iPort)
         {
             Directory.CreateDirectory(prog.UserDataPath);
@@ -113,8 +104,8 @@ namespace Phalanx.Tests
         public void OkSavesThePagesAndTheRunningProgramUsesThem()
         {
             TestProgram prog = new TestProgram();
-            int iNewPort = FreePort();
-            formMain frm = StartProgram(prog, FreePort());
+            int iNewPort = TestProgram.FreePort();
+            formMain frm = StartProgram(prog, TestProgram.FreePort());
 
             ShowSettings(frm,
                 f =>
@@ -162,7 +153,7 @@ namespace Phalanx.Tests
         public void BayesLearnsFromAFolderAndCleanKeepsTheCounts()
         {
             TestProgram prog = new TestProgram();
-            formMain frm = StartProgram(prog, FreePort());
+            formMain frm = StartProgram(prog, TestProgram.FreePort());
             string sDir = Path.Combine(prog.AppDataPath, "Spam");
             Directory.CreateDirectory(sDir);
             for (int i = 1; i <= 2; i++)

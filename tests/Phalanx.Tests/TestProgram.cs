@@ -51,6 +51,16 @@ namespace Phalanx.Tests
                     CopyDir(sDir, Path.Combine(sTo, Path.GetFileName(sDir)));
         }
 
+        /// <summary>A TCP port on 127.0.0.1 that nothing listens on.</summary>
+        public static int FreePort()
+        {
+            System.Net.Sockets.TcpListener tl = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            tl.Start();
+            int iPort = ((System.Net.IPEndPoint)tl.LocalEndpoint).Port;
+            tl.Stop();
+            return iPort;
+        }
+
         /// <summary>Runs the message loop until the condition holds or the time is up.</summary>
         public static bool PumpUntil(Func<bool> fnDone, int iMilliseconds = 10000)
         {
