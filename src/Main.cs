@@ -1230,9 +1230,9 @@ namespace Phalanx
 
       // convert file format to address list
       if (sFileName.EndsWith(".ldif", StringComparison.OrdinalIgnoreCase))
-        sAdrrList = ExtractAddrsFromLDIF(sFileName).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        sAdrrList = ExtractAddrsFromLDIF(sFileName).Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
       else if (sFileName.EndsWith("_extr.txt", StringComparison.OrdinalIgnoreCase))
-        sAdrrList = ExtractAddrsFromAddrList(sFileName).Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+        sAdrrList = ExtractAddrsFromAddrList(sFileName).Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
       else
         return HlpMain.AppendToBWList(sFileName, ref BWList, out sErrorMessage);
 

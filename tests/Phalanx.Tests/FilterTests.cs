@@ -90,6 +90,19 @@ namespace Phalanx.Tests
         }
 
         [Theory]
+        [InlineData("contacts.ldif", "dn: cn=Friend\r\nmail: ldif-friend@ldif.example\r\n\r\ndn: cn=Other\r\nmail: other@ldif.example\r\n")]
+        [InlineData("friends_extr.txt", "Friend <ldif-friend@ldif.example>; other@ldif.example")]
+        public void ExternalImportListsAddEveryAddress(string sFile, string sContent)
+        {
+            TestProgram prog = Setup("1:WHITE 1:BLACK", "Blacklist.txt", "@ldif.example\r\n", sFile, sContent);
+            HlpMain.Settings.Filter.White.Lists = "1|" + prog.UserDataPath + sFile;
+            Assert.True(HlpMain.RefreshData());
+            string sLog;
+            Assert.Equal(0, Process(Message("Friend <ldif-friend@ldif.example>", "hello", "hello"), out sLog).Score);
+            Assert.Equal(0, Process(Message("other@ldif.example", "hello", "hello"), out sLog).Score);
+        }
+
+        [Theory]
         [InlineData("", "GTUBE XJS*C4JDBQADN1.NSBN3*2IDNEN*GTUBE-STANDARD-ANTI-UBE-TEST-EMAIL*C.34X", 100)]
         [InlineData("Subject 30 R \"^cheap\\s+pills$\" [R1]\r\nSubject 20 Sm \"CHEAP PILLS\" [S1]\r\nSubject 5 Sc \"CHEAP\" [S2]", "", 50)]
         [InlineData("Partsize 40 I \"10-100000\" [P1]\r\nPartsize 7 Ig \"100000\" [P2]", "", 40)]
