@@ -129,7 +129,11 @@ namespace Phalanx {
     // ============================================================
     // EVENTS: FORM
     // ============================================================
+    private bool bLoaded = false;
     private void formMain_Load(object sender, System.EventArgs e) {
+      // Mono raises Load again when ShowInTaskbar recreates the window: start only once
+      if (bLoaded) return;
+      bLoaded = true;
       try {
         SetStatus(2, "Starting server...", HlpMain.StateIcon.Stop);
         HlpMain.SetStatus += new HlpMain.SetStatusDelegate(SetStatus);

@@ -16,12 +16,17 @@ namespace Phalanx.Tests
         public void FirstStartRunsSetupSecondStartIsReadyAndExitSaves()
         {
             TestProgram prog = new TestProgram();
-            int iConfigShown = 0;
+            int iConfigShown = 0, iErrorShown = 0;
 
             // the user presses OK in the first-run configuration dialog
             Timer tmr = new Timer { Interval = 100 };
             tmr.Tick += delegate
             {
+                foreach (Form frmBox in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Logging not possible").ToList())
+                {
+                    iErrorShown++;
+                    frmBox.Close();
+                }
                 formConfig frmConfig = Application.OpenForms.OfType<formConfig>().FirstOrDefault();
                 if (frmConfig == null || !frmConfig.Visible) return;
                 iConfigShown++;
@@ -47,18 +52,27 @@ namespace Phalanx.Tests
             Assert.True(File.Exists(prog.UserDataPath + "Statistics.xml"));
             Assert.True(File.Exists(prog.UserDataPath + "Bayes" + Path.DirectorySeparatorChar + "Bayes.wdb"));
 
-            // second start, as a new process: the closed window no longer listens for status changes
+            // second start, as a new process, minimised to the tray; then tray menu > Show
+            string sIni = prog.UserDataPath + "Phalanx.ini";
+            File.WriteAllText(sIni, File.ReadAllText(sIni).Replace("<StartMinimized>0<", "<StartMinimized>1<"));
             TestProgram.NewProcess();
             frm = new formMain();
             frm.Show();
             Assert.True(TestProgram.PumpUntil(() => StatusText(frm) == Lang.GetStr("Main.slStatus.Ready", "Bereit.")), StatusText(frm));
+            Assert.False(frm.Visible);
+            TestProgram.Field<ToolStripMenuItem>(frm, "pmnuNotifyShow").PerformClick();
+            TestProgram.PumpUntil(() => false, 1000);
             tmr.Stop();
+            Assert.True(frm.Visible);
+            Assert.Equal(Lang.GetStr("Main.slStatus.Ready", "Bereit."), StatusText(frm));
+            Assert.Equal(0, iErrorShown);
             Assert.Equal(1, iConfigShown);
             string sLog;
             using (StreamReader sr = new StreamReader(new FileStream(prog.UserDataPath + "Logs" + Path.DirectorySeparatorChar + "Server.log", FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 sLog = sr.ReadToEnd();
             Assert.Contains("Phalanx POP3 server started and listen on port", sLog);
             Assert.DoesNotContain("ERROR", sLog);
+            Assert.Equal(2, sLog.Split('\n').Count(l => l.Contains("] Phalanx " + HlpMain.Config.AppVersion + " started.")));
             frm.Close();
             TestProgram.PumpUntil(() => frm.IsDisposed);
         }
