@@ -533,9 +533,12 @@ namespace Phalanx
 				else this.lvMails.EnsureVisible(0);
 			}
 			UpdateControls();
-			if (UndoDB.Count > 0) colSH.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
-			if (UndoDB.Count > 0) this.colScore.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
-			if (UndoDB.Count > 0) this.colDateRcv.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+			if (UndoDB.Count > 0)
+			{
+				colSH.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+				this.colScore.AutoResize(ColumnHeaderAutoResizeStyle.HeaderSize);
+				this.colDateRcv.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
+			}
 			this.colSubject.Width = this.lvMails.ClientSize.Width - this.colSH.Width - this.colScore.Width - this.colFrom.Width -
 				this.colTo.Width - this.colDateRcv.Width;
 		}
