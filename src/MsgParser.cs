@@ -644,7 +644,7 @@ namespace Phalanx
             //Spam-Subj+Plain generieren
             else if (sDataId == "SPAMSUBJPLAIN")
             {
-                return GetDataStr("SUBJECT") + GetDataStr("SPAMPLAIN");
+                return GetDataStr("SPAMSUBJ") + GetDataStr("SPAMPLAIN");
             }
 
             //Raw HTML generieren
@@ -1044,8 +1044,8 @@ namespace Phalanx
             if (privMsg.PartList == null)
             {
                 GetDataStr("PARSE_ONLY_PARTLIST");
-                DecodeAllParts();
             }
+            DecodeAllParts();
             return privMsg.PartList;
         }
 
@@ -1189,8 +1189,7 @@ namespace Phalanx
 
                 if (sEncMethod == "Q")
                 {
-                    sDecodedLine = Fnc.DecodeQP(sToDecode, sCharset);
-                    sDecodedLine = sDecodedLine.Replace('_', ' ');
+                    sDecodedLine = Fnc.DecodeQP(sToDecode.Replace('_', ' '), sCharset);
                 }
                 else if (sEncMethod == "B")
                 {
@@ -1783,7 +1782,7 @@ namespace Phalanx
                     if (iStartPos == -1) iStartPos = rcvTmp.IndexOf("(EHLO", StringComparison.OrdinalIgnoreCase);
                     if (iStartPos > -1)
                     {
-                        iEndPos = rcvTmp.IndexOf(")");
+                        iEndPos = rcvTmp.IndexOf(")", iStartPos);
                         if (iEndPos > 1)
                         {
                             rcvHelo = Fnc.StrMid(rcvTmp, iStartPos + 6, iEndPos - iStartPos - 6);

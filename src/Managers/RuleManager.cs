@@ -433,7 +433,7 @@ namespace Phalanx
                Rule = this.privRuleList[i];
 
                if (this.privRuleList[i].Connect != ' ') sLine += this.privRuleList[i].Connect + " ";
-               if (this.privRuleList[i].Name != "") sLine += "{" + this.privRuleList[i].Name + "} ";
+               if (this.privRuleList[i].Name != "") sLine += "{" + this.privRuleList[i].Name.Replace("{", "\\{").Replace("}", "\\}") + "} ";
                sLine += this.privRuleList[i].Header + " ";
                sLine += this.privRuleList[i].Score.ToString() + " ";
                sLine += this.privRuleList[i].Options + " ";

@@ -16,7 +16,6 @@ namespace Phalanx
         public static char[] WORD_TRIMCHARS = "-'".ToCharArray();
 
         private const string HEX_DIGITS = "0123456789ABCDEFabcdef";
-        private static ManualResetEvent ManualReset = new ManualResetEvent(false);
         private static List<string> SubDomainList = new List<string>(25);
         private static uint[] CRC32Table = new uint[256];
         private const string STC_OldChars = "áâàãåæ4@äªç©¢éêèë€íîìï1!¦:;[]|l!t£ñ0ðóôòõöøúûùüµýÿ¥þ$ß®²³\t\n\u00A0";
@@ -270,19 +269,16 @@ namespace Phalanx
                 return -1;
 
             if (iStartIndex < 0)
-                iStartIndex = sString.Length - 1;
+                iStartIndex = 0;
 
             for (int n = iStartIndex; n < sString.Length; n++)
             {
                 if (sString[n] == chChar)
                 {
-                    if (n > 0)
+                    if (n == 0 || sString[n - 1] != chEscape)
                     {
-                        if (sString[n - 1] != chEscape)
-                        {
-                            iRet = n;
-                            break;
-                        }
+                        iRet = n;
+                        break;
                     }
                 }
             }
@@ -304,13 +300,10 @@ namespace Phalanx
             {
                 if (sString[n] == chChar)
                 {
-                    if (n > 0)
+                    if (n == 0 || sString[n - 1] != chEscape)
                     {
-                        if (sString[n - 1] != chEscape)
-                        {
-                            iRet = n;
-                            break;
-                        }
+                        iRet = n;
+                        break;
                     }
                 }
             }
@@ -784,7 +777,7 @@ namespace Phalanx
                 if (sIP.StartsWith(sRange))
                     return true;
             }
-            return false;
+            return Regex.IsMatch(sIP, @"^172\.(1[6-9]|2\d|30)\.");
         }
 
         public static bool IsIPInRange(string sIP, string sRange)
@@ -972,31 +965,37 @@ namespace Phalanx
 
         public static string GetIPByHostNameAsync(string sHostName, int iTimeout)
         {
-            ManualReset.Reset();
-            IAsyncResult a = Dns.BeginGetHostEntry(sHostName, new AsyncCallback(GetHostEntryCallback), null);
-            if (!ManualReset.WaitOne(iTimeout, true))
+            // each look-up has its own event and result: a late callback of a timed-out look-up touches only its own
+            HostLookup Lookup = new HostLookup();
+            IAsyncResult a = Dns.BeginGetHostEntry(sHostName, new AsyncCallback(GetHostEntryCallback), Lookup);
+            if (!Lookup.ManualReset.WaitOne(iTimeout, true))
                 return null;
 
-            if (HostEntry == null)
+            if (Lookup.HostEntry == null)
                 return "";
 
-            if (HostEntry.AddressList.Length > 0)
-                return HostEntry.AddressList[0].ToString();
+            if (Lookup.HostEntry.AddressList.Length > 0)
+                return Lookup.HostEntry.AddressList[0].ToString();
             return "";
         }
 
-        private static IPHostEntry HostEntry;
+        private class HostLookup
+        {
+            public ManualResetEvent ManualReset = new ManualResetEvent(false);
+            public IPHostEntry HostEntry;
+        }
         private static void GetHostEntryCallback(IAsyncResult ar)
         {
+            HostLookup Lookup = (HostLookup)ar.AsyncState;
             try
             {
-                HostEntry = Dns.EndGetHostEntry(ar);
+                Lookup.HostEntry = Dns.EndGetHostEntry(ar);
             }
             catch
             {
-                HostEntry = null;
+                Lookup.HostEntry = null;
             }
-            ManualReset.Set();
+            Lookup.ManualReset.Set();
         }
 
         public static string GetBlackListResult(string sDomainIP, string sDNServer, int iTimeout)

@@ -63,6 +63,7 @@ class RuleMgr
         bool               bCombinedIsValid      = false;
 
         privBayesCheck = new CBayesCheck(privParser);
+        privLastBayesScore = -4294967294;
 
         try
         {
@@ -1323,7 +1324,7 @@ class RuleMgr
                 foreach (string sDom in sDoms)
                 {
                     // Already tested
-                    if (sChecked.IndexOf(sDom)>-1)
+                    if (sChecked.IndexOf("\n" + sDom + "\n")>-1)
                     {
                         continue;
                     }

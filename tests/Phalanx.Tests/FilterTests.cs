@@ -106,6 +106,7 @@ namespace Phalanx.Tests
         [InlineData("", "GTUBE XJS*C4JDBQADN1.NSBN3*2IDNEN*GTUBE-STANDARD-ANTI-UBE-TEST-EMAIL*C.34X", 100)]
         [InlineData("Subject 30 R \"^cheap\\s+pills$\" [R1]\r\nSubject 20 Sm \"CHEAP PILLS\" [S1]\r\nSubject 5 Sc \"CHEAP\" [S2]", "", 50)]
         [InlineData("Partsize 40 I \"10-100000\" [P1]\r\nPartsize 7 Ig \"100000\" [P2]", "", 40)]
+        [InlineData("Text 1 S \"picture\" [T]\r\nPartsize 40 Ig \"100\" [P1]", "image", 41)]
         [InlineData("ImageSize 40 Ie \"20x10\" [I1]\r\nImageSize 7 I \"1x1-19x9\" [I2]", "image", 40)]
         [InlineData("& Subject 1 S \"cheap\" [A]\r\nText 33 S \"pills\" [B]\r\n& Subject 1 S \"cheap\" [C]\r\nText 7 S \"nothing\" [D]", "", 33)]
         [InlineData("? Subject 1 S \"nothing\" [A]\r\nText 33 S \"pills\" [B]\r\n? Subject 1 S \"nothing\" [C]\r\nText 7 S \"nothing\" [D]", "", 33)]
@@ -162,13 +163,44 @@ namespace Phalanx.Tests
         [Theory]
         [InlineData("1:DNSBL", "DnsblServer.lst", "1:dnsbl.test:2000:60", "hello")]
         [InlineData("1:URLBL", "UrlblServer.lst", "1:urlbl.test:2000:60", "see <a href=\"http://www.spamdomain.example/x\">here</a>")]
+        [InlineData("1:URLBL", "UrlblServer.lst", "1:urlbl.test:2000:60", "see http://www.notspamdomain.example/ and http://www.spamdomain.example/x")]
         public void BlacklistServersScoreListedSenders(string sOrder, string sFile, string sServer, string sBody)
         {
             Setup(sOrder, sFile, sServer + "\r\n");
             Assert.True(HlpMain.RefreshData());
             string sLog;
-            Assert.Equal(60, Process(Message("Bob <bob@example.net>", "hello", sBody), out sLog).Score);
+            // a host comment before the HELO part of the Received line
+            string sMessage = Message("Bob <bob@example.net>", "hello", sBody).Replace("]) by", "]) (HELO mx.example.net) by");
+            Assert.Equal(60, Process(sMessage, out sLog).Score);
             Assert.Contains("- listed (127.0.0.2)", sLog);
+        }
+
+        [Fact]
+        public void DnsblChecksRunTogetherKeepTheirOwnAnswers()
+        {
+            Setup("1:DNSBL", "DnsblServer.lst", "1:dnsbl.test:2000:60\r\n");
+            Assert.True(HlpMain.RefreshData());
+            // as concurrent connections scan: a listed sender, one not listed and one in the private 172.16.0.0/12 block
+            string[] asIps = { "192.0.2.99", "192.0.2.98", "172.20.1.1" };
+            long[] alScores = new long[60];
+            string[] asLogs = new string[60];
+            System.Threading.Thread[] aThreads = new System.Threading.Thread[60];
+            for (int n = 0; n < 60; n++)
+            {
+                int i = n;
+                aThreads[i] = new System.Threading.Thread(() =>
+                {
+                    string sMessage = Message("Bob <bob@example.net>", "hello", "hello").Replace("192.0.2.99", asIps[i % 3]);
+                    alScores[i] = Process(sMessage, out asLogs[i]).Score;
+                });
+                aThreads[i].Start();
+            }
+            for (int i = 0; i < 60; i++)
+            {
+                aThreads[i].Join();
+                Assert.True((i % 3 == 0 ? 60 : 0) == alScores[i], asLogs[i]);
+            }
+            Assert.Contains("with IP \"172.20.1.1\" - skipping (internal address)", asLogs[2]);
         }
 
         [Fact]
