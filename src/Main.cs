@@ -1742,7 +1742,7 @@ namespace Phalanx
           }
 
           RefreshBayesDBPending = false;
-          SvrLog.WriteLine("Update: Bayes database updated sucessfully (W=" + BayesDB.BayesData.Count + ", S=" + BayesDB.BayesData[0].InSpam + ", H=" + BayesDB.BayesData[0].InHam + ").");
+          SvrLog.WriteLine("Update: Bayes database updated sucessfully (W=" + (BayesDB.BayesData.Count - 1) + ", S=" + BayesDB.BayesData[0].InSpam + ", H=" + BayesDB.BayesData[0].InHam + ").");
           SetStatus(102, "", -1);
           SetStatus(2, Lang.GetStr("Main.slStatus.Ready", "Bereit."), StateIcon.OK);
 

@@ -104,8 +104,10 @@ namespace Phalanx {
         }
       } catch {
         return false;
+      } finally {
+        fs.Close();
+        if (BayesData.Count < 1) Clear(); // an empty file holds no summary record
       }
-      fs.Close();
       UpdateThreshold();
       return true;
     }
@@ -117,12 +119,17 @@ namespace Phalanx {
       } catch {
         return false;
       }
-      for (int i = 0; i < BayesData.Count; i++) {
-        fs.Write(BayesData[i].Hash);
-        fs.Write(BayesData[i].InSpam);
-        fs.Write(BayesData[i].InHam);
+      try {
+        for (int i = 0; i < BayesData.Count; i++) {
+          fs.Write(BayesData[i].Hash);
+          fs.Write(BayesData[i].InSpam);
+          fs.Write(BayesData[i].InHam);
+        }
+      } catch {
+        return false;
+      } finally {
+        fs.Close();
       }
-      fs.Close();
       return true;
     }
 

@@ -152,6 +152,15 @@ namespace Phalanx.Tests
             Assert.Equal(4u, HlpMain.BayesDB.HamMessages);
         }
 
+        [Fact]
+        public void BayesLearnsIntoADatabaseFileOfNoBytes()
+        {
+            // a save that broke off left the file empty
+            Setup("1:BAYES", "Bayes" + Path.DirectorySeparatorChar + "Bayes.wdb", "");
+            Learn(Message("x <x@spam.example>", "offer", "cheap pills casino winner prize"), 1);
+            Assert.Equal(1u, HlpMain.BayesDB.SpamMessages);
+        }
+
         // as the Bayes correction window learns: straight into the loaded database
         private static void Learn(string sMessage, int iSpamMark)
         {
