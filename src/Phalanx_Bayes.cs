@@ -85,7 +85,7 @@ namespace Phalanx {
       } finally {
         System.Threading.Monitor.Exit(HlpMain.LockBayesUndoDB);
       }
-      BayesUndoCount++;
+      lock (HlpMain.LockBayesUndoDB) BayesUndoCount++;
       return true;
     }
 
@@ -346,6 +346,7 @@ namespace Phalanx {
       } else {
         // Delete all words files no longer necessary
         System.IO.StreamReader r = null;
+        bool bUdbRead = !System.IO.File.Exists(HlpMain.Config.BayesPath + "Bayes.udb"); // no udb: no word file is referenced
         try {
           r = new System.IO.StreamReader(HlpMain.Config.BayesPath + "Bayes.udb", true); // read udb
         } catch { }
@@ -360,12 +361,13 @@ namespace Phalanx {
               sFileNameListChecked.Add(sTmpUndoLine2[2]); // We need it only at position 2 splitted by tab
             }
           }
+          bUdbRead = true;
         } catch { }
         try {
           if (r != null) r.Close();
         } catch { }
         for (int i = 0; i < sFileArray.Length; i++) {
-          if (sFileNameListChecked.IndexOf(Fnc.GetFileName(sFileArray[i])) < 0) System.IO.File.Delete(sFileArray[i]);
+          if (bUdbRead && sFileNameListChecked.IndexOf(Fnc.GetFileName(sFileArray[i])) < 0) System.IO.File.Delete(sFileArray[i]);
         }
         // Delete most outdated word files (just a few files most of the time)
         for (int i = 0; i < sFileArray.Length - HlpMain.Settings.Filter.Bayes.UndoCount; i++) {
@@ -386,7 +388,7 @@ namespace Phalanx {
 
     public static bool BayesUndoCleanDB() {
       HlpMain.ThreadPoolServer.IdleCheckInProgress = true;
-      HlpMain.LockBayesUndoDB = true;
+      System.Threading.Monitor.Enter(HlpMain.LockBayesUndoDB);
       try {
         System.IO.StreamWriter sw = null;
         try {
@@ -399,7 +401,7 @@ namespace Phalanx {
         }
       } finally {
         HlpMain.ThreadPoolServer.IdleCheckInProgress = false;
-        HlpMain.LockBayesUndoDB = false;
+        System.Threading.Monitor.Exit(HlpMain.LockBayesUndoDB);
       }
     }
     #endregion

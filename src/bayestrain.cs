@@ -124,7 +124,7 @@ namespace Phalanx
 
 			if (!File.Exists(HlpMain.Config.BayesPath + "Bayes.udb")) return true;
 
-			HlpMain.LockBayesUndoDB = true;
+			System.Threading.Monitor.Enter(HlpMain.LockBayesUndoDB);
 			try
 			{
 				StreamReader sr=null;
@@ -200,7 +200,7 @@ namespace Phalanx
 			}
 			finally 
 			{
-				HlpMain.LockBayesUndoDB = false;
+				System.Threading.Monitor.Exit(HlpMain.LockBayesUndoDB);
 			}
 		}
 		
@@ -218,11 +218,12 @@ namespace Phalanx
 			}
 
 			HlpMain.ThreadPoolServer.IdleCheckInProgress = true;
-			HlpMain.LockBayesUndoDB = true;
+			System.Threading.Monitor.Enter(HlpMain.LockBayesUndoDB);
+			StreamWriter sw=null;
 			try 
 			{
-				StreamWriter sw=null;
 				string sBuffer="";
+				bool bRes=true;
 				try
 				{
 					Directory.CreateDirectory(HlpMain.Config.BayesUndoPath);
@@ -255,7 +256,7 @@ namespace Phalanx
 					{
 						if (dbrec.SpamMark == dbrec.NewSpamMark) continue;
 						CBayesCheck bc = new CBayesCheck(null);
-						if (!bc.LoadUndoWords(HlpMain.Config.BayesUndoPath + dbrec.FileName)) return false;
+						if (!bc.LoadUndoWords(HlpMain.Config.BayesUndoPath + dbrec.FileName)) { bRes=false; continue; }
 						if (dbrec.SpamMark == CBayesCheck.SPAMMARK_SPAM)
 						{
 							bc.RemoveWordsFromDB(ref HlpMain.BayesDB,CBayesCheck.SPAMMARK_SPAM);							
@@ -269,14 +270,15 @@ namespace Phalanx
 					}
 				}
 				sw.Close();
-				return true;
+				if (bRes) privListChanged=false;
+				return bRes;
 			}
 			finally 
 			{
+				if (sw != null) sw.Close();
 				HlpMain.ThreadPoolServer.IdleCheckInProgress = false;
-				HlpMain.LockBayesUndoDB = false;
+				System.Threading.Monitor.Exit(HlpMain.LockBayesUndoDB);
 				this.slStatus.Text = Lang.GetStr("BayesTrain.slStatus.Messages","{0} Nachrichten",UndoDB.Count.ToString());
-				privListChanged=false;
 			}
 		}
 		
@@ -349,6 +351,7 @@ namespace Phalanx
 						Lang.GetStr("BayesTrain.MsgSaveChangesErrText","Die Änderungen konnten nicht übernommen werden."),
 						Lang.GetStr("BayesTrain.MsgSaveChangesErrTitle","Änderungen übernehmen"),
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 			}
 
@@ -393,6 +396,7 @@ namespace Phalanx
 						Lang.GetStr("BayesTrain.MsgSaveChangesErrText","Die Änderungen konnten nicht übernommen werden."),
 						Lang.GetStr("BayesTrain.MsgSaveChangesErrTitle","Änderungen übernehmen"),
 						MessageBoxButtons.OK, MessageBoxIcon.Error);
+					return;
 				}
 			}
 

@@ -38,7 +38,7 @@ namespace Phalanx.Tests
         }
 
         /// <summary>Answers the next message box or folder dialog of Mono's Windows Forms with the given button.</summary>
-        private static bool Answer(string sButton)
+        internal static bool Answer(string sButton)
         {
             foreach (Form frm in Application.OpenForms.Cast<Form>().ToArray())
             {
