@@ -536,6 +536,7 @@ namespace Phalanx
          else
          {
             if (lvHits.SelectedIndices.Count > 0) iStart = lvHits.SelectedIndices[0] - 1;
+            else iStart = privHitList.Count - 1;
 
             if (iStart > -1)
             {

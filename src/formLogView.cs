@@ -500,6 +500,11 @@ namespace Phalanx
 				colTime.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
 			colText.Width = lvLog.ClientSize.Width - colTime.Width;
 
+			if (!File.Exists(pubLogFile))
+			{
+				slState.Text = Lang.GetStr("LogView.slState.Error", "Protokoll kann nicht geladen werden.");
+				return;
+			}
 			System.IO.FileInfo fDI = new System.IO.FileInfo(pubLogFile);
 			slState.Text = Lang.GetStr("LogView.slState.Info", "{0} Zeilen ({1} KB / {2} MB) geladen.", privLogList.Count.ToString("#,##0") + "\0" + (fDI.Length / 1024).ToString("#,##0") + "\0" + (fDI.Length / 1024.0 / 1024.0).ToString("#,##0.00"));
 		}
@@ -565,6 +570,8 @@ namespace Phalanx
 				// Zeile ermitteln, ab der Rückwärts gesucht werden soll
 				if (lvLog.SelectedIndices.Count > 0)
 					iStartPos = lvLog.SelectedIndices[0] - 1;
+				else
+					iStartPos = privLogList.Count - 1;
 
 				// Alle Zeilen nach Suchtext durchsuchen (und bei Fund aufhören)
 				if (iStartPos > -1)

@@ -31,5 +31,17 @@ namespace Phalanx.Tests
             }
             File.Delete(sFile);
         }
+
+        [Fact]
+        public void LogViewerWithoutTheLogFileSaysSo()
+        {
+            using (formLogView frm = new formLogView())
+            {
+                frm.pubLogFile = Path.Combine(Path.GetTempPath(), "PhalanxTest_" + Path.GetRandomFileName() + ".log");
+                frm.Show();
+                Application.DoEvents();
+                Assert.Equal(Lang.GetStr("LogView.slState.Error", "Protokoll kann nicht geladen werden."), TestProgram.Field<ToolStripStatusLabel>(frm, "slState").Text);
+            }
+        }
     }
 }

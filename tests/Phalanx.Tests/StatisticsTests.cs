@@ -1,5 +1,9 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Phalanx;
 using Xunit;
 
@@ -35,6 +39,40 @@ namespace Phalanx.Tests
                 Assert.Equal(new[] { 1, 1, 1, 2 }, new[] { dnsbl.ServerType, dnsbl.Queries, dnsbl.Hits, (int)dnsbl.Time });
                 Assert.Equal(new[] { 2, 1, 0, 4 }, new[] { urlbl.ServerType, urlbl.Queries, urlbl.Hits, (int)urlbl.Time });
             }
+        }
+
+        [Fact]
+        public void BackwardSearchWithNoHitsSaysNotFound()
+        {
+            TestProgram prog = new TestProgram();
+            HlpMain.Config.LogFilePath = prog.AppDataPath + Path.DirectorySeparatorChar;
+            string sTitle = Lang.GetStr("Statistics.MsgSearchNoHitTitle", "Suchen");
+            int iNotFound = 0;
+            Timer tmr = new Timer { Interval = 100 };
+            tmr.Tick += delegate
+            {
+                foreach (Form frmBox in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == sTitle).ToList())
+                {
+                    iNotFound++;
+                    frmBox.Close();
+                }
+            };
+
+            using (formStatistics frm = new formStatistics())
+            {
+                frm.Show();
+                Assert.True(TestProgram.PumpUntil(() => TestProgram.Field<Label>(frm, "lblHitsText").Text.StartsWith("0 ")));
+                TestProgram.Field<TabControl>(frm, "tcStat").SelectedIndex = 1;
+                TestProgram.Field<TextBox>(frm, "txtSearch").Text = "Winner";
+                // Shift held, as Mono's X11 keyboard records it for Control.ModifierKeys
+                object kb = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                byte[] keys = (byte[])kb.GetType().GetField("key_state_table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(kb);
+                tmr.Start();
+                keys[(int)Keys.ShiftKey] = 0x80;
+                try { TestProgram.Field<Button>(frm, "btnSearch").PerformClick(); }
+                finally { keys[(int)Keys.ShiftKey] = 0; tmr.Stop(); }
+            }
+            Assert.Equal(1, iNotFound);
         }
     }
 }
