@@ -288,12 +288,11 @@ namespace Phalanx {
       formSettings frm_settings = new formSettings();
       if (frm_settings.ShowDialog(this) == DialogResult.OK) {
         // Using connections?
-        if (Connection.GetConnectionCount() != 0) {
-          if (MessageBox.Show(Lang.GetStr("Main.MsgChangeSettingsText", "Die Einstellungen werden geändert, sobald alle Verbindungen geschlossen wurden."), Lang.GetStr("Main.MsgChangeSettingsTitle", "Einstellungen ändern"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Cancel) return;
+        if (Connection.GetConnectionCount() == 0 || MessageBox.Show(Lang.GetStr("Main.MsgChangeSettingsText", "Die Einstellungen werden geändert, sobald alle Verbindungen geschlossen wurden."), Lang.GetStr("Main.MsgChangeSettingsTitle", "Einstellungen ändern"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) != DialogResult.Cancel) {
+          HlpMain.RefreshDataPending = true;
+          HlpMain.RefreshSettingsPending = true;
+          HlpMain.CheckIdleStatus(false, false, false);
         }//if
-        HlpMain.RefreshDataPending = true;
-        HlpMain.RefreshSettingsPending = true;
-        HlpMain.CheckIdleStatus(false, false, false);
       }//if
       frm_settings.Dispose();
       CBayesCheck.BayesUndoCount = -1;
@@ -393,6 +392,13 @@ namespace Phalanx {
     // ============================================================
     // SET STATUS
     // ============================================================
+    // one tray icon per image of ilNotify, made once: each GetHicon makes a native icon that nothing destroys
+    private System.Drawing.Icon[] notifyIcons = new System.Drawing.Icon[4];
+    private System.Drawing.Icon NotifyIconOf(int iImage) {
+      if (notifyIcons[iImage] == null) notifyIcons[iImage] = System.Drawing.Icon.FromHandle(((Bitmap)ilNotify.Images[iImage]).GetHicon());
+      return notifyIcons[iImage];
+    }//sub
+
     public void SetStatus(byte btLabelId, string sText, int iIcon) {
       try {
         if (sbMain.InvokeRequired) {
@@ -403,32 +409,32 @@ namespace Phalanx {
             case 1:
               lblStatusConCount.Text = sText;
 
-              Bitmap bmpTemp = (Bitmap)ilNotify.Images[0];
+              int iImage = 0;
               // ACTIVE...
               if (HlpMain.Settings.Filter.Enabled) {
                 // CONNECTED...
                 if (sText != "0") {
-                  bmpTemp = (Bitmap)ilNotify.Images[1];
+                  iImage = 1;
                 } else {
-                  bmpTemp = (Bitmap)ilNotify.Images[0];
+                  iImage = 0;
                 }//if
               }//if
-              notifyMain.Icon = System.Drawing.Icon.FromHandle(bmpTemp.GetHicon());
+              notifyMain.Icon = NotifyIconOf(iImage);
               break;
 
             case 2:
               slStatus.Text = sText;
               if (iIcon > -1) slStatus.Image = ilState.Images[iIcon]; else slStatus.Image = null;
 
-              bmpTemp = (Bitmap)ilNotify.Images[0];
+              iImage = 0;
               if (HlpMain.Settings.Filter.Enabled) {
                 if (iIcon == HlpMain.StateIcon.Error || iIcon == HlpMain.StateIcon.Stop) {
-                  bmpTemp = (Bitmap)ilNotify.Images[2];
+                  iImage = 2;
                 }//if
               } else {
-                bmpTemp = (Bitmap)ilNotify.Images[3];
+                iImage = 3;
               }//if
-              notifyMain.Icon = System.Drawing.Icon.FromHandle(bmpTemp.GetHicon());
+              notifyMain.Icon = NotifyIconOf(iImage);
               break;
 
             case 101:

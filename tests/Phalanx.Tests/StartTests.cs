@@ -65,6 +65,10 @@ namespace Phalanx.Tests
             tmr.Stop();
             Assert.True(frm.Visible);
             Assert.Equal(Lang.GetStr("Main.slStatus.Ready", "Bereit."), StatusText(frm));
+            // a connection count update shows the tray icon it showed before, with no new native icon
+            System.IntPtr hIcon = TestProgram.Field<NotifyIcon>(frm, "notifyMain").Icon.Handle;
+            frm.SetStatus(1, "0", -1);
+            Assert.Equal(hIcon, TestProgram.Field<NotifyIcon>(frm, "notifyMain").Icon.Handle);
             Assert.Equal(0, iErrorShown);
             Assert.Equal(1, iConfigShown);
             string sLog;
