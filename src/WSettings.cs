@@ -405,6 +405,7 @@ namespace Phalanx
             string strErrMsg;
             if(!this.privRules.SaveToFile(HlpMain.Config.UserDataPath + "UserDef.rules", out strErrMsg)) {
                 // Fehler aufgetreten
+                MessageBox.Show(this, strErrMsg, Lang.GetStr("Settings.Form.Title", "Einstellungen"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             // Plugin-Konfiguration

@@ -17,6 +17,10 @@ namespace Phalanx
             {
                 components.Dispose();
             }
+            if (disposing && picLang.Image != null)
+            {
+                picLang.Image.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -3697,6 +3697,16 @@ namespace Phalanx {
             0,
             0});
             this.nudBayesLearnHamTo.Location = new System.Drawing.Point(396, 153);
+            this.nudBayesLearnHamTo.Maximum = new decimal(new int[] {
+            100000,
+            0,
+            0,
+            0});
+            this.nudBayesLearnHamTo.Minimum = new decimal(new int[] {
+            100000,
+            0,
+            0,
+            -2147483648});
             this.nudBayesLearnHamTo.Name = "nudBayesLearnHamTo";
             this.nudBayesLearnHamTo.Size = new System.Drawing.Size(63, 21);
             this.nudBayesLearnHamTo.TabIndex = 60;

@@ -202,6 +202,7 @@ namespace Phalanx
             }
             catch
             {
+                Start(this.privFileName);
                 return false;
             }
 

@@ -193,9 +193,10 @@ namespace Phalanx
                     }
                 }
 			}
-			catch
+			catch (Exception err)
 			{
 				bRetVal = false;
+				HlpMain.SvrLog.WriteLine("ERROR: Plug-in \"" + sFileName + "\" can't be loaded (" + err.Message + ").");
 			}
 			finally
 			{

@@ -193,6 +193,7 @@ namespace Phalanx
 					p.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Maximized;
 					p.StartInfo.UseShellExecute = true;
 					p.Start();
+					p.Dispose();
 				}
 				catch
 				{

@@ -33,7 +33,7 @@ namespace Phalanx
                 {
                     vwAllowUp = false;
                 }
-                else if (idx > lvFilter.Items.Count - 2)
+                if (idx > lvFilter.Items.Count - 2)
                 {
                     vwAllowDown = false;
                 }
@@ -146,6 +146,7 @@ namespace Phalanx
                 vwInfo.StartInfo.UseShellExecute = true;
 
                 vwInfo.Start();
+                vwInfo.Dispose();
             }
             catch
             {
