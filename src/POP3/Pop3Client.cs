@@ -98,14 +98,14 @@ namespace Phalanx
 			if (!SendLine ("AUTH")) return false;
 			string sServerMessage = ReceiveMultiLine ();
 			if (sServerMessage == null) return false;
-			if (!sServerMessage.StartsWith ("+OK")) return false;
+			if (!sServerMessage.StartsWith ("+OK")) return privTimeStamp != "";
 			//  Is CRAM-MD5 in the auth-list?
 			if (sServerMessage.IndexOf ("CRAM-MD5",StringComparison.OrdinalIgnoreCase) > -1) {
 				//  yes
 				return true;
 			} else {
-				//  no
-				return false;
+				//  no, but the timestamp in the greeting offers APOP
+				return privTimeStamp != "";
 			}
 		}
 

@@ -142,13 +142,13 @@ namespace Phalanx
                 return false;
 
             if (!sBuffer.StartsWith("+OK"))
-                return false;
+                return this.privTimeStamp != "";
 
-            // Check AuthMode is CRAM-MD5                        
+            // Check AuthMode is CRAM-MD5, else the timestamp in the greeting offers APOP
             if (sBuffer.IndexOf("CRAM-MD5", StringComparison.OrdinalIgnoreCase)>-1)
                 return true;
             else
-                return false;
+                return this.privTimeStamp != "";
         }
 
         public bool Login(string sUsername, string sPassword, bool bUseAPOP, out string sServerMessage)
