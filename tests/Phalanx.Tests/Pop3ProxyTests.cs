@@ -132,6 +132,7 @@ namespace Phalanx.Tests
         [InlineData("127.0.0.1:alice:{0}:-A", true, "with PLAIN.")]
         [InlineData("localhost:alice:{1}:S", false, "with PLAIN over SSL/TSL.")]
         [InlineData("localhost:alice:{1}:S", true, "with APOP over SSL/TSL.")]
+        [InlineData("localhost:alice:{1}:S+A", false, "with APOP over SSL/TSL.")]
         public void UserStringFlagsChooseTheLogin(string sUser, bool bUseAPOP, string sLogin)
         {
             HlpMain.Settings.Pop3Client.UseAPOP = bUseAPOP;

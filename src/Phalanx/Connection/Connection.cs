@@ -1256,7 +1256,7 @@ namespace Phalanx
                     privPop3UseAPOP = false;
                 }
 
-                else if (sPart4UC.IndexOf("S") > -1)
+                if (sPart4UC.IndexOf("S") > -1)
                 {
                     privPop3UseSSL = true;
                     if (sParts[2] == "")
