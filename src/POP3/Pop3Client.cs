@@ -67,7 +67,7 @@ namespace Phalanx
 		//</summary>
 		public bool Connected ()
 		{
-			if (privSocket == null) return true;
+			if (privSocket == null) return false;
 			return privSocket.Connected;
 		}
 
@@ -244,6 +244,8 @@ namespace Phalanx
 			//  Delete last Line of Data transfer:
 			int iPos2 = sMessage.LastIndexOf ("\r\n.");
 			if (iPos2 > 0) sMessage = sMessage.Substring (0,iPos2);
+			//  Remove the dot that the server put before lines starting with a dot:
+			sMessage = ("\r\n" + sMessage).Replace ("\r\n..","\r\n.").Substring (2);
 			return true;
 		}
 

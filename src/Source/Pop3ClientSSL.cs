@@ -91,7 +91,7 @@ namespace Phalanx
         {
             if (this.privTCPClient == null)
             {
-                return true;
+                return false;
             }
 
             return this.privTCPClient.Connected;
@@ -337,6 +337,9 @@ namespace Phalanx
             idx = sMessage.LastIndexOf("\r\n.");
             if (idx > 0)
                 sMessage = sMessage.Substring(0, idx);
+
+            // Remove the dot that the server put before lines starting with a dot
+            sMessage = ("\r\n" + sMessage).Replace("\r\n..", "\r\n.").Substring(2);
 
             return true;
         }

@@ -168,11 +168,17 @@ namespace Phalanx.Tests
             }
         }
 
+        /// <summary>The stand-in's message 3 (8-bit, lines starting with a dot) with the line ends POP3 sends.</summary>
+        private static string StoredMessage3()
+        {
+            return File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
+                "stubs", "dovecot", "mail", "3-latin1-dots.eml"), Latin1).Replace("\n", "\r\n");
+        }
+
         [Fact]
         public void EightBitDotStuffedMessageArrivesAsStoredPlusTheHeaders()
         {
-            string sStored = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..",
-                "stubs", "dovecot", "mail", "3-latin1-dots.eml"), Latin1).Replace("\n", "\r\n");
+            string sStored = StoredMessage3();
 
             using (Client c = new Client(privProxy.Port, "127.0.0.1:alice:" + Pop3Port, "secret"))
             {
@@ -182,6 +188,23 @@ namespace Phalanx.Tests
                 Assert.Equal(sStored.Replace("\r\n.", "\r\n.."), m.Groups[3].Value);
                 Assert.Equal(m.Groups[2].Length + m.Groups[3].Length, int.Parse(m.Groups[1].Value));
             }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Pop3ClientsRetrieveTheMessageAsStored(bool bSSL)
+        {
+            string sServerMessage, sMessage;
+            Pop3Client pop3 = new Pop3Client();
+            Pop3ClientSSL pop3s = new Pop3ClientSSL();
+
+            Assert.False(bSSL ? pop3s.Connected() : pop3.Connected());
+            Assert.True(bSSL ? pop3s.Connect("localhost", int.Parse(Pop3sPort), out sServerMessage) : pop3.Connect("127.0.0.1", int.Parse(Pop3Port), out sServerMessage));
+            Assert.True(bSSL ? pop3s.Login("alice", "secret", false, out sServerMessage) : pop3.Login("alice", "secret", false, out sServerMessage));
+            Assert.True(bSSL ? pop3s.RetrieveMessage(3, out sMessage) : pop3.RetrieveMessage(3, out sMessage));
+            Assert.Equal(StoredMessage3(), sMessage + "\r\n");
+            Assert.True(bSSL ? pop3s.Disconnect() : pop3.Disconnect());
         }
     }
 }
