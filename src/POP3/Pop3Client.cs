@@ -80,7 +80,7 @@ namespace Phalanx
 			if (!privSocket.Connected) return true;
 			SendLine ("QUIT");
 			try {
-				if (!privSocket.Connected) privSocket.Disconnect(true);
+				if (privSocket.Connected) privSocket.Disconnect(true);
 				if (privSocket != null) privSocket.Close();
 			} catch {
 				HlpMain.PopLog.WriteLine ("ERROR: Error while closing connection to " + privHostName + ", port " + privPort.ToString () + ".");
