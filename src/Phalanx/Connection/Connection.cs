@@ -64,8 +64,8 @@ namespace Phalanx
 
             // Update unique number and connections
 
-            privUniqueNumber++;
-            privConnections++;
+            Interlocked.Increment(ref privUniqueNumber);
+            Interlocked.Increment(ref privConnections);
 
             // Send status to control
 
@@ -195,7 +195,7 @@ namespace Phalanx
             }
 
             // Update connection counter
-            privConnections--;
+            Interlocked.Decrement(ref privConnections);
             if (privConnections < 0) privConnections = 0;
 
             // Send status to control
@@ -1047,7 +1047,8 @@ namespace Phalanx
                     if (!privHeaderReceived.ContainsKey(iNumber))
                     {
                         HlpMain.SvrLog.WriteLine(privClientAddrStr + " Receiving message header first.");
-                        HandleCommand_TOP("TOP " + iNumber.ToString() + " 0", out Result, false, out sHeader);
+                        if (HandleCommand_TOP("TOP " + iNumber.ToString() + " 0", out Result, false, out sHeader))
+                            return true;
 
                         if (Result.DeleteMark == true)
                         {
@@ -1394,7 +1395,7 @@ namespace Phalanx
                 sHeadersModified += "X-Phalanx-Mark: SPAM\r\n";
             }
 
-            else
+            else if (Result.SpamMark != -1)
             {
                 sHeadersModified += "X-Phalanx-Mark: NONE\r\n";
             }
