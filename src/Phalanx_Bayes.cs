@@ -82,10 +82,10 @@ namespace Phalanx {
           try { if (sw != null) sw.Close(); } catch { }
           return false;
         }
+        BayesUndoCount++;
       } finally {
         System.Threading.Monitor.Exit(HlpMain.LockBayesUndoDB);
       }
-      lock (HlpMain.LockBayesUndoDB) BayesUndoCount++;
       return true;
     }
 
