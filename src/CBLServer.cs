@@ -4,6 +4,6 @@ namespace Phalanx {
     public bool Active = false;
     public string Server = "";
     public int Timeout = 250;
-    public long Score = 0xFFFFFFFF;
+    public long Score = HlpMain.Score_Spam;
   }
 }
