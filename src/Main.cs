@@ -1670,7 +1670,7 @@ namespace Phalanx
           #region Bayes Undo Clean
 
           CBayesCheck.BayesUndoCleanMessageStore(false, bBayesUndoIgnoreFileCount);
-          SetStatus(101, "", -1);
+          SetStatus(101, "", StateIcon.None);
 
           #endregion
         }
@@ -1743,7 +1743,7 @@ namespace Phalanx
 
           RefreshBayesDBPending = false;
           SvrLog.WriteLine("Update: Bayes database updated sucessfully (W=" + (BayesDB.BayesData.Count - 1) + ", S=" + BayesDB.BayesData[0].InSpam + ", H=" + BayesDB.BayesData[0].InHam + ").");
-          SetStatus(102, "", -1);
+          SetStatus(102, "", StateIcon.None);
           SetStatus(2, Lang.GetStr("Main.slStatus.Ready", "Bereit."), StateIcon.OK);
 
           #endregion
