@@ -1314,7 +1314,7 @@ namespace Phalanx
     public static bool RefreshData()
     {
       string sErrorMessage;
-      bool fResult = false;
+      bool bFailed = false;
 
       bool bSingleLists = RefreshWhitelistsPending | RefreshMailinglistsPending | RefreshBlacklistsPending;
 
@@ -1325,7 +1325,7 @@ namespace Phalanx
         RuleSets.Clear();
         if (!RuleSets.EnumRuleSets(Config.RuleSetsPath))
         {
-          fResult = true;
+          bFailed = true;
         }
       }
 
@@ -1336,7 +1336,7 @@ namespace Phalanx
       if (!bSingleLists || HlpMain.RefreshWhitelistsPending)
       {
         if (RefreshWhitelists() == true)
-          fResult = true;
+          bFailed = true;
       }
 
       #endregion
@@ -1346,7 +1346,7 @@ namespace Phalanx
       if (!bSingleLists || HlpMain.RefreshMailinglistsPending)
       {
         if (RefreshMailinglists() == true)
-          fResult = true;
+          bFailed = true;
       }
 
       #endregion
@@ -1356,7 +1356,7 @@ namespace Phalanx
       if (!bSingleLists || HlpMain.RefreshBlacklistsPending)
       {
         if (RefreshBlacklists() == true)
-          fResult = true;
+          bFailed = true;
       }
 
       #endregion
@@ -1368,7 +1368,7 @@ namespace Phalanx
         if (!LoadBLServerList(Config.UserDataPath + "DnsblServer.lst", ref DNSBL, out sErrorMessage))
         {
           SvrLog.WriteLine("ERROR: " + sErrorMessage);
-          fResult = true;
+          bFailed = true;
         }
         else
         {
@@ -1378,7 +1378,7 @@ namespace Phalanx
         if (!LoadBLServerList(Config.UserDataPath + "UrlblServer.lst", ref URLBL, out sErrorMessage))
         {
           SvrLog.WriteLine("ERROR: " + sErrorMessage);
-          fResult = true;
+          bFailed = true;
         }
         else
         {
@@ -1395,7 +1395,7 @@ namespace Phalanx
         if (!Rules.CreateFilters(out sErrorMessage))
         {
           SvrLog.WriteLine("ERROR: " + sErrorMessage);
-          fResult = true;
+          bFailed = true;
         }
         else
         {
@@ -1412,7 +1412,7 @@ namespace Phalanx
 
       #endregion
 
-      return !fResult;
+      return !bFailed;
     }
 
     /// <summary>
@@ -1421,7 +1421,7 @@ namespace Phalanx
     public static bool RefreshWhitelists()
     {
       string sErrorMessage;
-      bool fResult = false;
+      bool bFailed = false;
 
       #region Whitelist
 
@@ -1429,7 +1429,7 @@ namespace Phalanx
       if (!AppendToBWList(Config.UserDataPath + "Whitelist.txt", ref WhiteList, out sErrorMessage))
       {
         SvrLog.WriteLine("ERROR: " + sErrorMessage);
-        fResult = true;
+        bFailed = true;
       }
       else
       {
@@ -1462,7 +1462,7 @@ namespace Phalanx
           if (!AppendAddrListToBWList(sFilePath, ref WhiteList, out sErrorMessage))
           {
             SvrLog.WriteLine("ERROR: " + sErrorMessage);
-            fResult = true;
+            bFailed = true;
             continue;
           }
 
@@ -1478,7 +1478,7 @@ namespace Phalanx
 
       RefreshWhitelistsPending = false;
 
-      return fResult;
+      return bFailed;
     }
 
     /// <summary>
@@ -1497,7 +1497,7 @@ namespace Phalanx
     public static bool RefreshMailinglists()
     {
       string sErrorMessage;
-      bool fResult = false;
+      bool bFailed = false;
 
       #region Mailinglist
 
@@ -1505,7 +1505,7 @@ namespace Phalanx
       if (!AppendToBWList(Config.UserDataPath + "MailingList.txt", ref MailingList, out sErrorMessage))
       {
         SvrLog.WriteLine("ERROR: " + sErrorMessage);
-        fResult = true;
+        bFailed = true;
       }
       else
       {
@@ -1539,7 +1539,7 @@ namespace Phalanx
           if (!AppendAddrListToBWList(sFilePath, ref MailingList, out sErrorMessage))
           {
             SvrLog.WriteLine("ERROR: " + sErrorMessage);
-            fResult = true;
+            bFailed = true;
             continue;
           }
 
@@ -1554,7 +1554,7 @@ namespace Phalanx
       #endregion
 
       RefreshMailinglistsPending = false;
-      return fResult;
+      return bFailed;
     }
 
     /// <summary>
@@ -1573,7 +1573,7 @@ namespace Phalanx
     public static bool RefreshBlacklists()
     {
       string sErrorMessage;
-      bool fResult = false;
+      bool bFailed = false;
 
       #region Blacklist
 
@@ -1581,7 +1581,7 @@ namespace Phalanx
       if (!AppendToBWList(Config.UserDataPath + "Blacklist.txt", ref BlackList, out sErrorMessage))
       {
         SvrLog.WriteLine("ERROR: " + sErrorMessage);
-        fResult = true;
+        bFailed = true;
       }
       else
       {
@@ -1612,7 +1612,7 @@ namespace Phalanx
           if (!AppendAddrListToBWList(sFilePath, ref BlackList, out sErrorMessage))
           {
             SvrLog.WriteLine("ERROR: " + sErrorMessage);
-            fResult = true;
+            bFailed = true;
             continue;
           }
 
@@ -1629,7 +1629,7 @@ namespace Phalanx
       #endregion
 
       RefreshBlacklistsPending = false;
-      return fResult;
+      return bFailed;
     }
 
     /// <summary>
