@@ -1391,7 +1391,6 @@ namespace Phalanx
             foreach (string eachAddr in saAddrs)
             {
                 string sAddr;
-                string sName;
                 string sRawName;
                 string sCurrAddr;
 
