@@ -1168,7 +1168,7 @@ namespace Phalanx
             while (match.Groups.Count == 5)
             {
                 int iBeginPos, iStartPos, iSearchPos, iEndPos;
-                int iArraySize;
+                int iEncodedLength;
                 string sDecodedLine, sCharset, sEncMethod, sToDecode;
 
                 iStartPos = sOriginalLine.IndexOf("=?");
@@ -1202,10 +1202,10 @@ namespace Phalanx
 
 
                 //Länge des kodierten Bereichs errechnen
-                iArraySize = iEndPos - iBeginPos + 2;
+                iEncodedLength = iEndPos - iBeginPos + 2;
 
                 //im Ausgangsstring den entsprechenden Bereich auswechseln
-                sOriginalLine = sOriginalLine.Remove(iBeginPos, iArraySize);
+                sOriginalLine = sOriginalLine.Remove(iBeginPos, iEncodedLength);
                 sOriginalLine = sOriginalLine.Insert(iBeginPos, sDecodedLine);
 
                 //neuerlicher Suchrun
