@@ -66,9 +66,7 @@ namespace Phalanx
 
                 this.privListener = new TcpListener(IP, HlpMain.Settings.Pop3Server.Port);
 
-                ThreadStart lts;
-                lts = new ThreadStart(this.ListingForClients);
-                this.privListenerThread = new Thread(lts);
+                this.privListenerThread = new Thread(new ThreadStart(this.ListingForClients));
                 this.privListenerThread.Start();
             }
             catch 
