@@ -37,22 +37,22 @@ namespace Phalanx
         public static void InitCrc32()
         {
             uint pol = 0xEDB88320;
-            uint gTable = 0;
+            uint crc = 0;
             for (uint i = 0; i < CRC32Table.Length; i++)
             {
-                gTable = i;
+                crc = i;
                 for (int j = 8; j > 0; j--)
                 {
-                    if ((gTable & 1) == 1)
+                    if ((crc & 1) == 1)
                     {
-                        gTable = (uint)((gTable >> 1) ^ pol);
+                        crc = (crc >> 1) ^ pol;
                     }
                     else
                     {
-                        gTable >>= 1;
+                        crc >>= 1;
                     }
                 }
-                CRC32Table[i] = gTable;
+                CRC32Table[i] = crc;
             }
         }
 
@@ -63,8 +63,8 @@ namespace Phalanx
             uint ulCRCCheckSum = 0xFFFFFFFF;
             for (int i = 0; i < buf.Length; i++)
             {
-                byte step1 = (byte)((ulCRCCheckSum & 255) ^ buf[i]);
-                ulCRCCheckSum = ((uint)(ulCRCCheckSum >> 8)) ^ CRC32Table[step1];
+                byte index = (byte)((ulCRCCheckSum & 255) ^ buf[i]);
+                ulCRCCheckSum = (ulCRCCheckSum >> 8) ^ CRC32Table[index];
             }
             return ~ulCRCCheckSum;
         }
