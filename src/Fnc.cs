@@ -155,8 +155,8 @@ namespace Phalanx
         public static string MD5String(string sData)
         {
             byte[] buf = Encoding.GetEncoding(1252).GetBytes(sData);
-            MD5 md5md5 = new MD5CryptoServiceProvider();
-            byte[] md5Result = md5md5.ComputeHash(buf);
+            MD5 md5 = new MD5CryptoServiceProvider();
+            byte[] md5Result = md5.ComputeHash(buf);
             return BitConverter.ToString(md5Result).Replace("-", "").ToUpper();
         }
 
