@@ -480,8 +480,7 @@ namespace Phalanx
                 int charCount = uniDecoder.GetCharCount(bIn, 0, bIn.Length);
                 char[] decodeChar = new char[charCount];
                 uniDecoder.GetChars(bIn, 0, bIn.Length, decodeChar, 0);
-                string result = new String(decodeChar);
-                return result;
+                return new String(decodeChar);
             }
             catch
             {
