@@ -23,7 +23,7 @@ class RuleMgr
 
     private MsgParser  privParser    = null;
     private CBayesCheck privBayesCheck = null;
-    private long privLastBayesScore  = -4294967294;
+    private long privLastBayesScore  = HlpMain.Score_BayesNone;
 
     public
     RuleMgr()
@@ -63,7 +63,7 @@ class RuleMgr
         bool               bCombinedIsValid      = false;
 
         privBayesCheck = new CBayesCheck(privParser);
-        privLastBayesScore = -4294967294;
+        privLastBayesScore = HlpMain.Score_BayesNone;
 
         try
         {
@@ -480,8 +480,8 @@ class RuleMgr
                 }
 
                 // Check for some special cases (e.g. time out)
-                if (privLastBayesScore == -4294967295) privLastBayesScore = 0;
-                if (privLastBayesScore ==  4294967295) privLastBayesScore = 100;
+                if (privLastBayesScore == HlpMain.Score_Ham) privLastBayesScore = 0;
+                if (privLastBayesScore == HlpMain.Score_Spam) privLastBayesScore = 100;
 
                 // Run auto-learn
                 if (bBayesAutoLearn && iBayesAutoLearnResult != 0)
@@ -517,7 +517,7 @@ class RuleMgr
                 {
                     if (bBayesAutoLearn && iBayesAutoLearnResult != 0)
                     {
-                        if (privLastBayesScore == -4294967294)
+                        if (privLastBayesScore == HlpMain.Score_BayesNone)
                             privBayesCheck.SaveUndoInformation(iBayesAutoLearnResult, "");
                         else
                             privBayesCheck.SaveUndoInformation(iBayesAutoLearnResult, privLastBayesScore.ToString());
@@ -525,7 +525,7 @@ class RuleMgr
                 }
                 else
                 {
-                    if (privLastBayesScore == -4294967294)
+                    if (privLastBayesScore == HlpMain.Score_BayesNone)
                         privBayesCheck.SaveUndoInformation(iBayesAutoLearnResult, "");
                     else
                         privBayesCheck.SaveUndoInformation(iBayesAutoLearnResult, privLastBayesScore.ToString());
@@ -563,7 +563,6 @@ class RuleMgr
         string sData    = "";
         string sData2   = "";
         string sData3   = "";
-        string sData4   = "";
         string sRetData = "";
         long   lData    = -1;
         int    iData    = -1;
@@ -581,7 +580,7 @@ class RuleMgr
 
                 sRuleLog += sRetData;
 
-                privLastBayesScore = -4294967294;
+                privLastBayesScore = HlpMain.Score_BayesNone;
                 if (iScore < 0)
                     return false;
 
