@@ -1273,8 +1273,8 @@ class RuleMgr
                     return false;
                 }
 
-                string[] sIips = sData2.Split(new char[] {'"'}, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string sEntry in sIips)
+                string[] sIps = sData2.Split(new char[] {'"'}, StringSplitOptions.RemoveEmptyEntries);
+                foreach (string sEntry in sIps)
                 {
                     if (sData3.IndexOf('/')>-1)
                     {
