@@ -252,13 +252,13 @@ namespace Phalanx
                {
                   Rule = new CRules.CRuleRecord();
                   Rule.Connect = ' ';
-                  Rule.Name = "PLG_" + Plugin.Instance.GetPluginDataString(1).ToUpper();
-                  Rule.Header = Plugin.Instance.GetPluginDataString(1);
-                  Rule.Options = "P" + Plugin.Instance.GetPluginDataString(2002).Trim().Replace(' ', '|');
-                  Rule.Score = Plugin.Instance.GetPluginDataLong(2004);
-                  Rule.Rule = Plugin.Instance.GetPluginDataString(2001);
-                  Rule.Comment = "PLG_" + Plugin.Instance.GetPluginDataString(1).ToUpper();
-                  if (Plugin.Instance.GetPluginDataString(2003).Length > 0) Rule.Comment += ": " + Plugin.Instance.GetPluginDataString(2003);
+                  Rule.Name = "PLG_" + Plugin.Instance.GetPluginDataString(PluginUtils.Plugin.UniqueID).ToUpper();
+                  Rule.Header = Plugin.Instance.GetPluginDataString(PluginUtils.Plugin.UniqueID);
+                  Rule.Options = "P" + Plugin.Instance.GetPluginDataString(PluginUtils.Filter.Options).Trim().Replace(' ', '|');
+                  Rule.Score = Plugin.Instance.GetPluginDataLong(PluginUtils.Filter.Score);
+                  Rule.Rule = Plugin.Instance.GetPluginDataString(PluginUtils.Filter.RuleName);
+                  Rule.Comment = "PLG_" + Plugin.Instance.GetPluginDataString(PluginUtils.Plugin.UniqueID).ToUpper();
+                  if (Plugin.Instance.GetPluginDataString(PluginUtils.Filter.Comment).Length > 0) Rule.Comment += ": " + Plugin.Instance.GetPluginDataString(PluginUtils.Filter.Comment);
                   this.privRuleList.Add(Rule);
                }
             }
