@@ -1353,16 +1353,16 @@ namespace Phalanx
             {
                 if (bIsTOP)
                 {
-                    if (Result.SpamMark == -1)
+                    if (Result.SpamMark == CBayesCheck.SPAMMARK_HAM)
                         HlpMain.Statistics.Headers.Ham++;
-                    else if (Result.SpamMark == 1)
+                    else if (Result.SpamMark == CBayesCheck.SPAMMARK_SPAM)
                         HlpMain.Statistics.Headers.Spam++;
                 }
                 else
                 {
-                    if (Result.SpamMark == -1)
+                    if (Result.SpamMark == CBayesCheck.SPAMMARK_HAM)
                         HlpMain.Statistics.Messages.Ham++;
-                    else if (Result.SpamMark == 1)
+                    else if (Result.SpamMark == CBayesCheck.SPAMMARK_SPAM)
                         HlpMain.Statistics.Messages.Spam++;
                 }
             }
@@ -1385,17 +1385,17 @@ namespace Phalanx
                 sHeadersModified += "X-Phalanx-Score: " + Result.Score.ToString() + "\r\n";
             }
 
-            if (Result.SpamMark == -1 && HlpMain.Settings.Headers.AddSpamMark)
+            if (Result.SpamMark == CBayesCheck.SPAMMARK_HAM && HlpMain.Settings.Headers.AddSpamMark)
             {
                 sHeadersModified += "X-Phalanx-Mark: HAM\r\n";
             }
 
-            else if (Result.SpamMark == 1)
+            else if (Result.SpamMark == CBayesCheck.SPAMMARK_SPAM)
             {
                 sHeadersModified += "X-Phalanx-Mark: SPAM\r\n";
             }
 
-            else if (Result.SpamMark != -1)
+            else if (Result.SpamMark != CBayesCheck.SPAMMARK_HAM)
             {
                 sHeadersModified += "X-Phalanx-Mark: NONE\r\n";
             }
@@ -1442,7 +1442,7 @@ namespace Phalanx
                 }
             }
 
-            if (Result.SpamMark == 1)
+            if (Result.SpamMark == CBayesCheck.SPAMMARK_SPAM)
             {
                 bool bSubjectWasAdded = false;
                 string sMessageHeaderChk = "";
