@@ -79,9 +79,9 @@ namespace Phalanx
             chkHdrIgnore.Checked = HlpMain.TempSettings.Headers.AddIgnore;
             chkHdrMatchedRules.Checked = HlpMain.TempSettings.Headers.AddMatchedRules;
             chkAddSubjStart.Checked = HlpMain.TempSettings.Headers.AddSubjStart;
-            txtAddSubjStart.Text = (string)HlpMain.TempSettings.Headers.AddSubjStartText;
+            txtAddSubjStart.Text = HlpMain.TempSettings.Headers.AddSubjStartText;
             chkAddSubjEnd.Checked =  HlpMain.TempSettings.Headers.AddSubjEnd;
-            txtAddSubjEnd.Text = (string)HlpMain.TempSettings.Headers.AddSubjEndText;
+            txtAddSubjEnd.Text = HlpMain.TempSettings.Headers.AddSubjEndText;
             chkAddSubjDelete.Checked = HlpMain.TempSettings.Headers.AddSubjDelete;
             chkAddSubjIgnore.Checked = HlpMain.TempSettings.Headers.AddSubjIgnore;
 
