@@ -229,7 +229,7 @@ namespace Phalanx
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
                 pop.LoadFromString(contents);
                 bcheck = new CBayesCheck(pop);
-                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, 1);
+                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_SPAM);
                 bcheck = null;
                 lblBayesMsgSpam.Text = (HlpMain.BayesDB.BayesData[0].InSpam + HlpMain.TempBayesDB.BayesData[0].InSpam).ToString("#,##0");
                 Application.DoEvents();
@@ -275,7 +275,7 @@ namespace Phalanx
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
                 pop.LoadFromString(contents);
                 bcheck = new CBayesCheck(pop);
-                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, -1);
+                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_HAM);
                 bcheck = null;
                 lblBayesMsgHam.Text = (HlpMain.BayesDB.BayesData[0].InHam + HlpMain.TempBayesDB.BayesData[0].InHam).ToString("#,##0");
                 Application.DoEvents();
@@ -399,9 +399,9 @@ namespace Phalanx
                 item = lvList.Items.Add(server.Server);
                 item.Checked = server.Active;
                 item.SubItems.Add(server.Timeout.ToString("#,##0"));
-                if (server.Score == 4294967295L)
+                if (server.Score == HlpMain.Score_Spam)
                     item.SubItems.Add(Lang.GetStr("General.ScoreMark.Spam", "SPAM"));
-                else if (server.Score == -4294967295L)
+                else if (server.Score == HlpMain.Score_Ham)
                     item.SubItems.Add(Lang.GetStr("General.ScoreMark.Ham", "HAM"));
                 else
                     item.SubItems.Add(server.Score.ToString());
