@@ -26,7 +26,7 @@ namespace Phalanx
 					lvi.Text = plug.Instance.GetPluginDataString (PluginUtils.PlugInfo.Name);
 					lvi.SubItems.Add (plug.Instance.GetPluginDataString (PluginUtils.PlugInfo.Version));
 					switch (plug.State) {
-						case 0: //  Ok
+						case PluginState.STATE_NORMAL: //  Ok
 							lvi.SubItems.Add (Lang.GetStr ("Settings.lvPlugins.State.OK","Ok"));
 							break;
 						case 1: //  Fehler
