@@ -16,7 +16,7 @@ namespace Phalanx
 
             bool vwAllowUp = true;
             bool vwAllowDown = true;
-            string vwInfoFileName = "";
+            string vwFilterTag = "";
 
             if (lvFilter.SelectedIndices.Count != 1)
             {
@@ -27,7 +27,7 @@ namespace Phalanx
             {
                 int idx = lvFilter.SelectedIndices[0];
 
-                vwInfoFileName = lvFilter.SelectedItems[0].Tag.ToString();
+                vwFilterTag = lvFilter.SelectedItems[0].Tag.ToString();
 
                 if (idx < 1)
                 {
@@ -41,7 +41,7 @@ namespace Phalanx
 
             btnFilterOrderUp.Enabled = vwAllowUp;
             btnFilterOrderDown.Enabled = vwAllowDown;
-            ShowFilterInfo(vwInfoFileName);
+            ShowFilterInfo(vwFilterTag);
 
         }
 
@@ -101,10 +101,9 @@ namespace Phalanx
         {
 
             int idx = 0;
-            string vwOrder = sFilterOrder;
             ListViewItem vwLVI;
 
-            string[] vwVal = vwOrder.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] vwVal = sFilterOrder.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             bool[] vwActive = new bool[vwVal.Length];
             string[] vwName = new string[vwVal.Length];
 
