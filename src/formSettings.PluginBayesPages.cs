@@ -220,15 +220,15 @@ namespace Phalanx
             btnCancel.Enabled = false;
 
             CBayesCheck bcheck;
-            MsgParser pop = new MsgParser();
+            MsgParser parser = new MsgParser();
             string contents;
             string sPath = Fnc.AddPathSlash(dlgFolder.SelectedPath);
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
-                pop.LoadFromString(contents);
-                bcheck = new CBayesCheck(pop);
+                parser.LoadFromString(contents);
+                bcheck = new CBayesCheck(parser);
                 bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_SPAM);
                 bcheck = null;
                 lblBayesMsgSpam.Text = (HlpMain.BayesDB.BayesData[0].InSpam + HlpMain.TempBayesDB.BayesData[0].InSpam).ToString("#,##0");
@@ -266,15 +266,15 @@ namespace Phalanx
             btnCancel.Enabled = false;
 
             CBayesCheck bcheck;
-            MsgParser pop = new MsgParser();
+            MsgParser parser = new MsgParser();
             string contents;
             string sPath = Fnc.AddPathSlash(dlgFolder.SelectedPath);
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
-                pop.LoadFromString(contents);
-                bcheck = new CBayesCheck(pop);
+                parser.LoadFromString(contents);
+                bcheck = new CBayesCheck(parser);
                 bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_HAM);
                 bcheck = null;
                 lblBayesMsgHam.Text = (HlpMain.BayesDB.BayesData[0].InHam + HlpMain.TempBayesDB.BayesData[0].InHam).ToString("#,##0");
