@@ -220,16 +220,16 @@ namespace Phalanx
             btnCancel.Enabled = false;
 
             CBayesCheck bcheck;
-            MsgParser pop = new MsgParser();
+            MsgParser parser = new MsgParser();
             string contents;
             string sPath = Fnc.AddPathSlash(dlgFolder.SelectedPath);
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
-                pop.LoadFromString(contents);
-                bcheck = new CBayesCheck(pop);
-                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, 1);
+                parser.LoadFromString(contents);
+                bcheck = new CBayesCheck(parser);
+                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_SPAM);
                 bcheck = null;
                 lblBayesMsgSpam.Text = (HlpMain.BayesDB.BayesData[0].InSpam + HlpMain.TempBayesDB.BayesData[0].InSpam).ToString("#,##0");
                 Application.DoEvents();
@@ -266,16 +266,16 @@ namespace Phalanx
             btnCancel.Enabled = false;
 
             CBayesCheck bcheck;
-            MsgParser pop = new MsgParser();
+            MsgParser parser = new MsgParser();
             string contents;
             string sPath = Fnc.AddPathSlash(dlgFolder.SelectedPath);
             string[] files = Fnc.GetFiles(sPath, "*.eml", SearchOption.TopDirectoryOnly);
             foreach (string fname in files)
             {
                 contents = Fnc.LoadTextFile(fname, Encoding.GetEncoding(1252));
-                pop.LoadFromString(contents);
-                bcheck = new CBayesCheck(pop);
-                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, -1);
+                parser.LoadFromString(contents);
+                bcheck = new CBayesCheck(parser);
+                bcheck.AddWordsToDB(ref HlpMain.TempBayesDB, CBayesCheck.SPAMMARK_HAM);
                 bcheck = null;
                 lblBayesMsgHam.Text = (HlpMain.BayesDB.BayesData[0].InHam + HlpMain.TempBayesDB.BayesData[0].InHam).ToString("#,##0");
                 Application.DoEvents();
@@ -399,9 +399,9 @@ namespace Phalanx
                 item = lvList.Items.Add(server.Server);
                 item.Checked = server.Active;
                 item.SubItems.Add(server.Timeout.ToString("#,##0"));
-                if (server.Score == 4294967295L)
+                if (server.Score == HlpMain.Score_Spam)
                     item.SubItems.Add(Lang.GetStr("General.ScoreMark.Spam", "SPAM"));
-                else if (server.Score == -4294967295L)
+                else if (server.Score == HlpMain.Score_Ham)
                     item.SubItems.Add(Lang.GetStr("General.ScoreMark.Ham", "HAM"));
                 else
                     item.SubItems.Add(server.Score.ToString());
