@@ -348,7 +348,7 @@ namespace Phalanx
 		private void formLogView_Resize(object sender, EventArgs e)
 		{
 			// Spaltenbreite anpassen
-			if (pubLogFileType == 2)
+			if (pubLogFileType == HlpMain.LogFileType.Message)
 				colTime.Width = 0;
 			else
 				colTime.Width = 145;
@@ -386,7 +386,7 @@ namespace Phalanx
 			}
 
 			// Phalanx-Log
-			if (pubLogFileType == 0)
+			if (pubLogFileType == HlpMain.LogFileType.Server)
 			{
 				if (sTextMessage.Contains(" Message filtering "))
 					li.ForeColor = Color.BlueViolet;
@@ -415,7 +415,7 @@ namespace Phalanx
 			}
 
 			// Client-Log 
-			else if (pubLogFileType == 1)
+			else if (pubLogFileType == HlpMain.LogFileType.Client)
 			{
 				if (sTextMessage.StartsWith("Connection "))
 					li.ForeColor = Color.DarkCyan;
@@ -426,7 +426,7 @@ namespace Phalanx
 			}
 
 			// Message-Log
-			else if (pubLogFileType == 2)
+			else if (pubLogFileType == HlpMain.LogFileType.Message)
 			{
 				if (sTextMessage.StartsWith("=== MESSAGE "))
 					li.ForeColor = Color.BlueViolet;
@@ -494,7 +494,7 @@ namespace Phalanx
 			}
 
 			// Spaltenbreite anpassen
-			if (pubLogFileType == 2)
+			if (pubLogFileType == HlpMain.LogFileType.Message)
 				colTime.Width = 0;
 			else if (lvLog.Items.Count > 0)
 				colTime.AutoResize(ColumnHeaderAutoResizeStyle.ColumnContent);
@@ -519,7 +519,7 @@ namespace Phalanx
 
 		private void txtSearch_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar == (char)(int)Keys.Enter)
+			if (e.KeyChar == (char)Keys.Enter)
 				btnSearch_Click(sender, e);
 		}
 
@@ -620,12 +620,12 @@ namespace Phalanx
 			if (dlgOpen.ShowDialog() == DialogResult.OK)
 			{
 				pubLogFile = dlgOpen.FileName;
-				pubLogFileType = 0;
+				pubLogFileType = HlpMain.LogFileType.Server;
 
 				if (Fnc.GetFileName(pubLogFile).StartsWith("client", StringComparison.OrdinalIgnoreCase))
-					pubLogFileType = 1;
+					pubLogFileType = HlpMain.LogFileType.Client;
 				if (Fnc.GetFileName(pubLogFile).StartsWith("message", StringComparison.OrdinalIgnoreCase))
-					pubLogFileType = 2;
+					pubLogFileType = HlpMain.LogFileType.Message;
 
 				LoadLogFile(pubLogFile);
 			}
