@@ -16,13 +16,13 @@ namespace Phalanx
         private void UpdateLanguage()
         {
             FileVersionInfo fvi = FileVersionInfo.GetVersionInfo(HlpMain.Config.AppExeFile);
-            int rsize;
+            int iFontSize;
 
-            try { rsize = Convert.ToInt32(Lang.GetStr("General.Font.Size", "8")); }
-            catch { rsize = 8; }
+            try { iFontSize = Convert.ToInt32(Lang.GetStr("General.Font.Size", "8")); }
+            catch { iFontSize = 8; }
 
-            this.Font = new Font(Lang.GetStr("General.Font.Name", "Tahoma"), rsize);
-            lblProdName.Font = new Font(Lang.GetStr("General.Font.Name", "Tahoma"), rsize, FontStyle.Bold);
+            this.Font = new Font(Lang.GetStr("General.Font.Name", "Tahoma"), iFontSize);
+            lblProdName.Font = new Font(Lang.GetStr("General.Font.Name", "Tahoma"), iFontSize, FontStyle.Bold);
             lblLanguage.Font = lblProdName.Font;
             this.Text = Lang.GetStr("About.Form.Title", "Über {0}", fvi.ProductName);
 
