@@ -248,13 +248,13 @@ namespace Phalanx {
       // Deactivates database while running this form only...
       HlpMain.CheckIdleStatus(false, false, false);
 
-      bool show_mini_form = WindowState == FormWindowState.Minimized;
+      bool bWasMinimized = WindowState == FormWindowState.Minimized;
       this.ShowMainForm();
       formBayesTrain frmBayesTrain = new formBayesTrain();
       frmBayesTrain.ShowDialog(this);
       frmBayesTrain.Dispose();
 
-      if (show_mini_form) this.WindowState = FormWindowState.Minimized;
+      if (bWasMinimized) this.WindowState = FormWindowState.Minimized;
 
       CBayesCheck.BayesUndoCount = -1;
       SetStatus(101, "", -1);
