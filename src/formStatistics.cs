@@ -164,7 +164,7 @@ namespace Phalanx
             Lang.GetStr("Statistics.lvStat.lvgHeaders.ClassifiedText", "{0} als Spam, {1} als Ham, {2} nicht klassifiziert",
             HlpMain.Statistics.Headers.Spam.ToString("#,##0") + "\0" + HlpMain.Statistics.Headers.Ham.ToString("#,##0") + "\0" + (HlpMain.Statistics.Headers.Total - (HlpMain.Statistics.Headers.Spam + HlpMain.Statistics.Headers.Ham)).ToString("#,##0")), "lvgHeaders");
 
-         if (bRatioCalc) fRatio = 100.0 / (double)HlpMain.Statistics.Headers.Total * (double)HlpMain.Statistics.Headers.Spam;
+         if (bRatioCalc) fRatio = 100.0 / HlpMain.Statistics.Headers.Total * HlpMain.Statistics.Headers.Spam;
          else fRatio = 0.00;
          AddStatItemStr(Lang.GetStr("Statistics.lvStat.lvgHeaders.RatioTitle", "Spamanteil:") + " ",	Lang.GetStr("Statistics.lvStat.lvgHeaders.RatioText", "{0}%", fRatio.ToString("#,##0.00")), "lvgHeaders");
 
@@ -180,7 +180,7 @@ namespace Phalanx
             Lang.GetStr("Statistics.lvStat.lvgMessages.ClassifiedText", "{0} als Spam, {1} als Ham, {2} nicht klassifiziert",
              HlpMain.Statistics.Messages.Spam.ToString("#,##0") + "\0" + HlpMain.Statistics.Messages.Ham.ToString("#,##0") + "\0" + (HlpMain.Statistics.Messages.Total - (HlpMain.Statistics.Messages.Spam + HlpMain.Statistics.Messages.Ham)).ToString("#,##0")), "lvgMessages");
 
-         if (bRatioCalc) fRatio = 100.0 / (double)HlpMain.Statistics.Messages.Total * (double)HlpMain.Statistics.Messages.Spam;
+         if (bRatioCalc) fRatio = 100.0 / HlpMain.Statistics.Messages.Total * HlpMain.Statistics.Messages.Spam;
          else fRatio = 0.00;
          AddStatItemStr(Lang.GetStr("Statistics.lvStat.lvgMessages.RatioTitle", "Spamanteil:") + " ", Lang.GetStr("Statistics.lvStat.lvgMessages.RatioText", "{0}%", fRatio.ToString("#,##0.00")), "lvgMessages");
 
