@@ -294,7 +294,7 @@ namespace Phalanx
          }
 
          CHitStatRec recNewHitRule;
-         CBLStatRec  recNewBLRule;
+         CBLStatRec  recNewBLServer;
 
          foreach (String sLogFile in sLogFiles)
          {
@@ -369,15 +369,15 @@ namespace Phalanx
                      }
                      else
                      {
-                        recNewBLRule = new CBLStatRec();
-                        if (sLogLine.StartsWith("URLBL-Check: ")) recNewBLRule.ServerType = 2;
-                        else recNewBLRule.ServerType = 1;
-                        recNewBLRule.Server = sTmp;
-                        recNewBLRule.Queries = 1;
-                        if (bCheckResult) recNewBLRule.Hits = 1;
-                        if (bCheckTimeout) recNewBLRule.Timeouts = 1;
-                        else recNewBLRule.Time = iTime;
-                        privDnsblUrlblList.Add(recNewBLRule);
+                        recNewBLServer = new CBLStatRec();
+                        if (sLogLine.StartsWith("URLBL-Check: ")) recNewBLServer.ServerType = 2;
+                        else recNewBLServer.ServerType = 1;
+                        recNewBLServer.Server = sTmp;
+                        recNewBLServer.Queries = 1;
+                        if (bCheckResult) recNewBLServer.Hits = 1;
+                        if (bCheckTimeout) recNewBLServer.Timeouts = 1;
+                        else recNewBLServer.Time = iTime;
+                        privDnsblUrlblList.Add(recNewBLServer);
                      }
                   }
                }
