@@ -125,7 +125,7 @@ namespace Phalanx
             //
             this.mnuFileExit.Image = global::Phalanx.Properties.Resources.Exit;
             this.mnuFileExit.Name = "mnuFileExit";
-            this.mnuFileExit.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.F4 | System.Windows.Forms.Keys.Alt));
+            this.mnuFileExit.ShortcutKeys = System.Windows.Forms.Keys.F4 | System.Windows.Forms.Keys.Alt;
             this.mnuFileExit.Size = new System.Drawing.Size(189, 22);
             this.mnuFileExit.Text = "B&eenden";
             this.mnuFileExit.Click += new System.EventHandler(this.mnuFileExit_Click);
@@ -148,7 +148,7 @@ namespace Phalanx
             //
             this.mnuViewStatistics.Image = global::Phalanx.Properties.Resources.Statistics;
             this.mnuViewStatistics.Name = "mnuViewStatistics";
-            this.mnuViewStatistics.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Control));
+            this.mnuViewStatistics.ShortcutKeys = System.Windows.Forms.Keys.S | System.Windows.Forms.Keys.Control;
             this.mnuViewStatistics.Size = new System.Drawing.Size(282, 22);
             this.mnuViewStatistics.Text = "Filter-&Statistik...";
             this.mnuViewStatistics.Click += new System.EventHandler(this.mnuViewStatistics_Click);
@@ -162,7 +162,7 @@ namespace Phalanx
             //
             this.mnuViewServerLog.Image = global::Phalanx.Properties.Resources.LogServer;
             this.mnuViewServerLog.Name = "mnuViewServerLog";
-            this.mnuViewServerLog.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.L | System.Windows.Forms.Keys.Control));
+            this.mnuViewServerLog.ShortcutKeys = System.Windows.Forms.Keys.L | System.Windows.Forms.Keys.Control;
             this.mnuViewServerLog.Size = new System.Drawing.Size(282, 22);
             this.mnuViewServerLog.Text = "Server-&Protokoll...";
             this.mnuViewServerLog.Click += new System.EventHandler(this.mnuViewServerLog_Click);
@@ -171,7 +171,7 @@ namespace Phalanx
             //
             this.mnuViewClientLog.Image = global::Phalanx.Properties.Resources.LogClient;
             this.mnuViewClientLog.Name = "mnuViewClientLog";
-            this.mnuViewClientLog.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.L | (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt)));
+            this.mnuViewClientLog.ShortcutKeys = System.Windows.Forms.Keys.L | (System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt);
             this.mnuViewClientLog.Size = new System.Drawing.Size(282, 22);
             this.mnuViewClientLog.Text = "&Client-Protokoll...";
             this.mnuViewClientLog.Click += new System.EventHandler(this.mnuViewClientLog_Click);
@@ -180,7 +180,7 @@ namespace Phalanx
             //
             this.mnuViewMessageLog.Image = global::Phalanx.Properties.Resources.LogMessage;
             this.mnuViewMessageLog.Name = "mnuViewMessageLog";
-            this.mnuViewMessageLog.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.L | (System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control)));
+            this.mnuViewMessageLog.ShortcutKeys = System.Windows.Forms.Keys.L | (System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control);
             this.mnuViewMessageLog.Size = new System.Drawing.Size(282, 22);
             this.mnuViewMessageLog.Text = "&Filter-Protokoll...";
             this.mnuViewMessageLog.Click += new System.EventHandler(this.mnuViewMessageLog_Click);
@@ -194,7 +194,7 @@ namespace Phalanx
             //
             this.mnuViewBayesTrain.Image = global::Phalanx.Properties.Resources.Bayes;
             this.mnuViewBayesTrain.Name = "mnuViewBayesTrain";
-            this.mnuViewBayesTrain.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.B | System.Windows.Forms.Keys.Control));
+            this.mnuViewBayesTrain.ShortcutKeys = System.Windows.Forms.Keys.B | System.Windows.Forms.Keys.Control;
             this.mnuViewBayesTrain.Size = new System.Drawing.Size(282, 22);
             this.mnuViewBayesTrain.Text = "&Bayes-Filter korrigieren...";
             this.mnuViewBayesTrain.Click += new System.EventHandler(this.mnuViewBayesTrain_Click);
@@ -250,7 +250,7 @@ namespace Phalanx
             //
             this.mnuExtrasSettings.Image = global::Phalanx.Properties.Resources.Settings;
             this.mnuExtrasSettings.Name = "mnuExtrasSettings";
-            this.mnuExtrasSettings.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.P | System.Windows.Forms.Keys.Control));
+            this.mnuExtrasSettings.ShortcutKeys = System.Windows.Forms.Keys.P | System.Windows.Forms.Keys.Control;
             this.mnuExtrasSettings.Size = new System.Drawing.Size(201, 22);
             this.mnuExtrasSettings.Text = "&Einstellungen...";
             this.mnuExtrasSettings.Click += new System.EventHandler(this.mnuExtrasSettings_Click);
@@ -272,7 +272,7 @@ namespace Phalanx
             //
             this.mnuHelpHelp.Image = global::Phalanx.Properties.Resources.Help;
             this.mnuHelpHelp.Name = "mnuHelpHelp";
-            this.mnuHelpHelp.ShortcutKeys = (Keys)((System.Windows.Forms.Keys.F1));
+            this.mnuHelpHelp.ShortcutKeys = System.Windows.Forms.Keys.F1;
             this.mnuHelpHelp.Size = new System.Drawing.Size(206, 22);
             this.mnuHelpHelp.Text = "&Hilfe...";
             this.mnuHelpHelp.Click += new System.EventHandler(this.mnuHelpHelp_Click);
