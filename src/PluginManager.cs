@@ -77,7 +77,7 @@ namespace Phalanx
             if (iPlugIdx < 0 || iPlugIdx > privPluginList.Count - 1)
                 return null;
             else
-                return (CPluginRecord)privPluginList[iPlugIdx];
+                return privPluginList[iPlugIdx];
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace Phalanx
                 if (item.Instance == null)
                     continue;
 
-                if (item.Instance.GetPluginDataString(1).Equals(sUniqueID, StringComparison.OrdinalIgnoreCase))
+                if (item.Instance.GetPluginDataString(PluginUtils.Plugin.UniqueID).Equals(sUniqueID, StringComparison.OrdinalIgnoreCase))
                     return item;
             }
             return null;
@@ -176,7 +176,7 @@ namespace Phalanx
                         // ...und initialisieren
                         PlugRec.State = PlugRec.Instance.Initialize(ref sInitErrMsg);
                         // OK
-                        if (PlugRec.State == 0)
+                        if (PlugRec.State == PhalanxAPI.PluginState.STATE_NORMAL)
                         {
                             PlugRec.IsActive = true;
                             bRetVal = true;
@@ -214,10 +214,10 @@ namespace Phalanx
 		{
 			switch (DataId)
 			{
-				case 1: return HlpMain.Config.AppVersion;
-				case 2: return HlpMain.Config.AppPath;
-				case 3: return HlpMain.Config.UserDataPath;
-                case 4: return HlpMain.Settings.Language;
+				case PluginUtils.Phalanx.Version: return HlpMain.Config.AppVersion;
+				case PluginUtils.Phalanx.Path: return HlpMain.Config.AppPath;
+				case PluginUtils.Phalanx.UserDataPath: return HlpMain.Config.UserDataPath;
+                case PluginUtils.Phalanx.Language: return HlpMain.Settings.Language;
 				default: return PluginUtils.DefResult.InvalidString;
 			}
 		}
