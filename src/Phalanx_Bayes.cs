@@ -68,7 +68,7 @@ namespace Phalanx {
 
     public bool SaveUndoInformation(int iSpamHam, string sBayesScore) {
       string sMark = "";
-      if (iSpamHam == 1) sMark = "S"; else if (iSpamHam == -1) sMark = "H"; else sMark = "N";
+      if (iSpamHam == SPAMMARK_SPAM) sMark = "S"; else if (iSpamHam == SPAMMARK_HAM) sMark = "H"; else sMark = "N";
       string sFileName = SaveUndoWords();
       if (sFileName == "") return false;
       System.Threading.Monitor.Enter(HlpMain.LockBayesUndoDB);

@@ -148,8 +148,8 @@ namespace Phalanx
 						if (!File.Exists(HlpMain.Config.BayesUndoPath + tokens[2])) continue;
 
 						UndoDBRecord dbrec = new UndoDBRecord();
-						if (tokens[0] == "S") dbrec.SpamMark=1;
-						else if (tokens[0] == "H") dbrec.SpamMark=-1;
+						if (tokens[0] == "S") dbrec.SpamMark=CBayesCheck.SPAMMARK_SPAM;
+						else if (tokens[0] == "H") dbrec.SpamMark=CBayesCheck.SPAMMARK_HAM;
 						else dbrec.SpamMark=0;
 						dbrec.NewSpamMark = dbrec.SpamMark;
 						dbrec.BayesScore = tokens[1];
