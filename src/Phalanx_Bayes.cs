@@ -269,8 +269,8 @@ namespace Phalanx {
       // Do we have enough words for a valid calculation?
       if (Words.Count < HlpMain.Settings.Filter.Bayes.MinWords) return -1;
       // Develop favorite words (Develop Set ... DS)
-      WordComparer WR = new WordComparer("DFM");
-      Words.Sort(WR);
+      WordComparer wc = new WordComparer("DFM");
+      Words.Sort(wc);
       if (Words.Count > HlpMain.Settings.Filter.Bayes.MaxWords) Words.RemoveRange(HlpMain.Settings.Filter.Bayes.MaxWords, Words.Count - HlpMain.Settings.Filter.Bayes.MaxWords);
       // Extended word log
       if (HlpMain.Settings.Filter.Bayes.ExtLog) {
