@@ -68,7 +68,7 @@ namespace Phalanx {
 
     public bool SaveUndoInformation(int iSpamHam, string sBayesScore) {
       string sMark = "";
-      if (iSpamHam == 1) sMark = "S"; else if (iSpamHam == -1) sMark = "H"; else sMark = "N";
+      if (iSpamHam == SPAMMARK_SPAM) sMark = "S"; else if (iSpamHam == SPAMMARK_HAM) sMark = "H"; else sMark = "N";
       string sFileName = SaveUndoWords();
       if (sFileName == "") return false;
       System.Threading.Monitor.Enter(HlpMain.LockBayesUndoDB);
@@ -269,8 +269,8 @@ namespace Phalanx {
       // Do we have enough words for a valid calculation?
       if (Words.Count < HlpMain.Settings.Filter.Bayes.MinWords) return -1;
       // Develop favorite words (Develop Set ... DS)
-      WordComparer WR = new WordComparer("DFM");
-      Words.Sort(WR);
+      WordComparer wc = new WordComparer("DFM");
+      Words.Sort(wc);
       if (Words.Count > HlpMain.Settings.Filter.Bayes.MaxWords) Words.RemoveRange(HlpMain.Settings.Filter.Bayes.MaxWords, Words.Count - HlpMain.Settings.Filter.Bayes.MaxWords);
       // Extended word log
       if (HlpMain.Settings.Filter.Bayes.ExtLog) {
