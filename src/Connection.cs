@@ -69,7 +69,7 @@ namespace Phalanx
 
             // Send status to control
 
-            SetStatus(1, privConnections.ToString(), -1);
+            SetStatus(1, privConnections.ToString(), HlpMain.StateIcon.None);
 
             // Check if POP3 server access is allowed
 
@@ -199,7 +199,7 @@ namespace Phalanx
             if (privConnections < 0) privConnections = 0;
 
             // Send status to control
-            SetStatus(1, privConnections.ToString(), -1);
+            SetStatus(1, privConnections.ToString(), HlpMain.StateIcon.None);
 
             // Log
             HlpMain.SvrLog.WriteLine(

@@ -340,7 +340,7 @@ class RuleMgr
                     {
                         sLog += "Message marked as HAM by last rule (score was " + Result.Score + ").\r\n";
                         Result.Score      = 0;
-                        Result.SpamMark   = -1;
+                        Result.SpamMark   = CBayesCheck.SPAMMARK_HAM;
 
                         // Check if we must learn this message.
                         if (HlpMain.Settings.Filter.Bayes.LearnHam)
@@ -358,7 +358,7 @@ class RuleMgr
                     {
                         sLog += "Message marked as SPAM by last rule (score was " + Result.Score + ").\r\n";
                         Result.Score      = 100;
-                        Result.SpamMark   = 1;
+                        Result.SpamMark   = CBayesCheck.SPAMMARK_SPAM;
                 
                         // Check if we must learn this message.
                         if (HlpMain.Settings.Filter.Bayes.LearnSpam)
@@ -419,17 +419,17 @@ class RuleMgr
             } // for j
 
             if (Result.Score >= HlpMain.Settings.AntiSpam.SpamScore)
-                Result.SpamMark = 1;
+                Result.SpamMark = CBayesCheck.SPAMMARK_SPAM;
         
             if (Result.Score <= HlpMain.Settings.AntiSpam.HamScore)
-                Result.SpamMark = -1;
+                Result.SpamMark = CBayesCheck.SPAMMARK_HAM;
 
             string sSpamMark = "NONE";
-            if (Result.SpamMark == 1)
+            if (Result.SpamMark == CBayesCheck.SPAMMARK_SPAM)
             {
                 sSpamMark = "SPAM";
             }
-            else if (Result.SpamMark == -1)
+            else if (Result.SpamMark == CBayesCheck.SPAMMARK_HAM)
             {
                 sSpamMark = "HAM";
             }
@@ -532,7 +532,7 @@ class RuleMgr
                 }
 
                 // Fire event because of new things in temp db stats, and maybe new tm-db entries...
-                SetStatus(101, "", -1);
+                SetStatus(101, "", HlpMain.StateIcon.None);
             }
 
             TimeSpan timeScan = DateTime.Now - timeStart;

@@ -158,7 +158,7 @@ namespace Phalanx {
       if (IsDisposed) return;
       mnuFileFilteringDisabled.Checked = !HlpMain.Settings.Filter.Enabled;
       notifyMain.Visible = true;
-      SetStatus(101, "", -1);
+      SetStatus(101, "", HlpMain.StateIcon.None);
       SetStatus(102, "", -2);
     }//sub
 
@@ -257,8 +257,8 @@ namespace Phalanx {
       if (bWasMinimized) this.WindowState = FormWindowState.Minimized;
 
       CBayesCheck.BayesUndoCount = -1;
-      SetStatus(101, "", -1);
-      SetStatus(102, "", -1);
+      SetStatus(101, "", HlpMain.StateIcon.None);
+      SetStatus(102, "", HlpMain.StateIcon.None);
     }//sub
 #endregion
 
@@ -296,8 +296,8 @@ namespace Phalanx {
       }//if
       frm_settings.Dispose();
       CBayesCheck.BayesUndoCount = -1;
-      SetStatus(101, "", -1);
-      SetStatus(102, "", -1);
+      SetStatus(101, "", HlpMain.StateIcon.None);
+      SetStatus(102, "", HlpMain.StateIcon.None);
       if (bWasMinimized) WindowState = FormWindowState.Minimized;
     }//sub
 #endregion
