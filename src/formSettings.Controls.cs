@@ -300,7 +300,7 @@ namespace Phalanx
 		private System.Windows.Forms.CheckBox chkLogWriteTimesAsUtc;
 		private System.Windows.Forms.Button btnBayesClean;
 		private System.Windows.Forms.GroupBox grpAllow;
-		private System.Windows.Forms.ComboBox cmdServerIP;
+		private System.Windows.Forms.ComboBox cmbServerIP;
 		private System.Windows.Forms.Label lblServerIP;
 		private System.Windows.Forms.TextBox txtAllowFrom;
 		private System.Windows.Forms.RadioButton rbAllowFrom;

@@ -46,7 +46,7 @@ namespace Phalanx {
             this.lblGeneralTitle = new System.Windows.Forms.Label();
             this.grpServer = new System.Windows.Forms.GroupBox();
             this.chkServerRequestHeaderBeforeMessage = new System.Windows.Forms.CheckBox();
-            this.cmdServerIP = new System.Windows.Forms.ComboBox();
+            this.cmbServerIP = new System.Windows.Forms.ComboBox();
             this.nudServerPort = new System.Windows.Forms.NumericUpDown();
             this.lblServerIP = new System.Windows.Forms.Label();
             this.lblServerPort = new System.Windows.Forms.Label();
@@ -672,7 +672,7 @@ namespace Phalanx {
             // grpServer
             // 
             this.grpServer.Controls.Add(this.chkServerRequestHeaderBeforeMessage);
-            this.grpServer.Controls.Add(this.cmdServerIP);
+            this.grpServer.Controls.Add(this.cmbServerIP);
             this.grpServer.Controls.Add(this.nudServerPort);
             this.grpServer.Controls.Add(this.lblServerIP);
             this.grpServer.Controls.Add(this.lblServerPort);
@@ -693,16 +693,16 @@ namespace Phalanx {
             this.chkServerRequestHeaderBeforeMessage.Text = "Kopfzeilen vor der Nachricht abfragen";
             this.chkServerRequestHeaderBeforeMessage.UseVisualStyleBackColor = true;
             // 
-            // cmdServerIP
+            // cmbServerIP
             // 
-            this.cmdServerIP.FormattingEnabled = true;
-            this.cmdServerIP.Items.AddRange(new object[] {
+            this.cmbServerIP.FormattingEnabled = true;
+            this.cmbServerIP.Items.AddRange(new object[] {
             "127.0.0.1",
             "0.0.0.0"});
-            this.cmdServerIP.Location = new System.Drawing.Point(87, 42);
-            this.cmdServerIP.Name = "cmdServerIP";
-            this.cmdServerIP.Size = new System.Drawing.Size(111, 21);
-            this.cmdServerIP.TabIndex = 16;
+            this.cmbServerIP.Location = new System.Drawing.Point(87, 42);
+            this.cmbServerIP.Name = "cmbServerIP";
+            this.cmbServerIP.Size = new System.Drawing.Size(111, 21);
+            this.cmbServerIP.TabIndex = 16;
             // 
             // nudServerPort
             // 

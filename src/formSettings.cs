@@ -39,12 +39,12 @@ namespace Phalanx
             // Einstellungen 
             // Server Einstellungen
             nudServerPort.Value = HlpMain.TempSettings.Pop3Server.Port;
-            cmdServerIP.Items.Clear();
+            cmbServerIP.Items.Clear();
             foreach(string strIpAddress in HlpMain.TempSettings.Pop3Server.IPAddressList)
             {
-                cmdServerIP.Items.Add(strIpAddress);
+                cmbServerIP.Items.Add(strIpAddress);
             }
-            cmdServerIP.Text = HlpMain.TempSettings.Pop3Server.IPAddress;
+            cmbServerIP.Text = HlpMain.TempSettings.Pop3Server.IPAddress;
             foreach(string strIPAddress in HlpMain.TempSettings.Pop3Server.AllowFromIPList)
             {
                 txtAllowFrom.Text += strIPAddress + "\r\n";
@@ -55,7 +55,7 @@ namespace Phalanx
             if(!HlpMain.LicPro)
             {
                 lblServerIP.Enabled = false;
-                cmdServerIP.Enabled = false;
+                cmbServerIP.Enabled = false;
                 grpAllow.Enabled = false;
                 rbAllowLocal.Enabled = false;
                 rbAllowFrom.Enabled = false;
@@ -281,13 +281,13 @@ namespace Phalanx
             // Einstellungen
             // Server Einstellungen
             HlpMain.TempSettings.Pop3Server.Port = (int)nudServerPort.Value;
-            HlpMain.TempSettings.Pop3Server.IPAddress = cmdServerIP.Text;
-            HlpMain.AddToComboList(cmdServerIP, cmdServerIP.Text, 30);
+            HlpMain.TempSettings.Pop3Server.IPAddress = cmbServerIP.Text;
+            HlpMain.AddToComboList(cmbServerIP, cmbServerIP.Text, 30);
             HlpMain.TempSettings.Pop3Server.IPAddressList.Clear();
-            if(cmdServerIP.Items.Count > 0)
+            if(cmbServerIP.Items.Count > 0)
             {
-                for(int t=0; t < cmdServerIP.Items.Count; t++)
-                    HlpMain.TempSettings.Pop3Server.IPAddressList.Add(cmdServerIP.Items[t].ToString());
+                for(int t=0; t < cmbServerIP.Items.Count; t++)
+                    HlpMain.TempSettings.Pop3Server.IPAddressList.Add(cmbServerIP.Items[t].ToString());
             }
             HlpMain.TempSettings.Pop3Server.AllowFromIPs = rbAllowFrom.Checked;
             HlpMain.TempSettings.Pop3Server.AllowFromIPList.Clear();
@@ -440,9 +440,9 @@ namespace Phalanx
 
         private void rbAllowFromLocal_CheckedChanged(object sender, System.EventArgs e) {
             if(rbAllowLocal.Checked) {
-                if(string.IsNullOrEmpty(cmdServerIP.Text) || cmdServerIP.Text == "0.0.0.0") cmdServerIP.Text = "127.0.0.1";
+                if(string.IsNullOrEmpty(cmbServerIP.Text) || cmbServerIP.Text == "0.0.0.0") cmbServerIP.Text = "127.0.0.1";
             } else if(rbAllowFrom.Checked) {
-                if(string.IsNullOrEmpty(cmdServerIP.Text) || cmdServerIP.Text == "127.0.0.1") cmdServerIP.Text = "0.0.0.0";
+                if(string.IsNullOrEmpty(cmbServerIP.Text) || cmbServerIP.Text == "127.0.0.1") cmbServerIP.Text = "0.0.0.0";
             }
             txtAllowFrom.Enabled = rbAllowFrom.Checked;
         }
